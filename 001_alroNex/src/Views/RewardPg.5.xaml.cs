@@ -1,0 +1,17 @@
+using alroNex.DBClasses;
+using Syncfusion.XForms.Buttons;
+using Xamarin.Essentials;
+using Xamarin.Forms;
+using Xamarin.Forms.PlatformConfiguration;
+using Xamarin.Forms.PlatformConfiguration.AndroidSpecific;
+using Xamarin.Forms.Xaml;
+
+namespace alroNex.Views
+    {
+    [XamlCompilation ( XamlCompilationOptions.Compile )]
+    public partial class RewardPg : ContentPage
+        {
+
+
+        }
+    }

@@ -1,0 +1,13 @@
+using alroNex.Models;
+using alroNex.Services;
+using Syncfusion.SfBadgeView.XForms;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace alroNex.Views
+{
+	[XamlCompilation(XamlCompilationOptions.Compile)]
+	public partial class RewardPg : ContentPage
+	{
+	}
+}
