@@ -8,6 +8,12 @@ namespace alroNex.Models
     {
         Browse,
         MyCard,
+        /// <summary>
+        /// Member order sets the numeric values, so reordering changes any stored or compared
+        /// value.
+        /// </summary>
+        Hero,
+        Profile,
         About
     }
     /// <summary>

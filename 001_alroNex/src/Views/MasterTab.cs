@@ -1,0 +1,15 @@
+using Xamarin.Forms;
+
+namespace alroNex.Views
+{
+    /// <summary>
+    /// The main tabs opened after sign-in; each tab sits in a NavigationPage, since the pages set
+    /// NavigationPage.TitleView.
+    /// </summary>
+    public class MasterTab : TabbedPage
+    {
+        public MasterTab()
+        {
+        }
+    }
+}
