@@ -1,5 +1,13 @@
 using System;
 using System.IO;
+using System.Threading.Tasks;
+using alroNex.Models;
+using alroNex.Services;
+using alroNex.Views;
+using Firebase.Auth;
+using Newtonsoft.Json;
+using Xamarin.Essentials;
+using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
@@ -11,11 +19,61 @@ namespace alroNex.Tests
     /// </summary>
     static class AppStart
     {
+        public const string Password = "secret123";
+
         public static Screen Launch(bool freshDevice = true)
         {
             if (freshDevice || Environment.GetEnvironmentVariable("ALRONEX_DATA_DIR") == null)
                 Environment.SetEnvironmentVariable("ALRONEX_DATA_DIR", Directory.CreateTempSubdirectory("alronex").FullName);
             return AndroidHost.Start<alroNex.Droid.MainActivity>();
+        }
+
+        /// <summary>
+        /// A customer of store 1001 made through the app's own data service, as sign-up makes one:
+        /// a number from the store's function, a sign-in account, the row in the customer table.
+        /// </summary>
+        public static CustLoyalty2 NewCustomer(Screen screen, string firstName = "Anna")
+        {
+            return screen.Query(() =>
+            {
+                var service = DependencyService.Get<IStoreDataService>();
+                var customer = new CustLoyalty2
+                {
+                    PartitionKey = "host901",
+                    RowKey = service.GetCustIdFromURL("901"),
+                    Email = Guid.NewGuid().ToString("N").Substring(0, 10) + "@example.com",
+                    FullName = firstName + ",Smith",
+                    Phone = "5551234567",
+                    City = "Springfield",
+                    Status = "R",
+                    StoreName = "alroNex Market",
+                    ShopperLevelId = "1",
+                    FuelPointBalance = "100",
+                    CurrentPointBalance = "250",
+                };
+                service.SignUpFirebaseUser(customer.Email, Password, customer.RowKey, App.Firebasewebapi).Wait();
+                service.SaveUser2(customer, "new", "Tblcsthost").Wait();
+                return customer;
+            });
+        }
+
+        /// <summary>
+        /// Launches the app and signs a new customer in, ending on the main tabs.
+        /// </summary>
+        public static Screen SignedIn(out CustLoyalty2 customer, string firstName = "Anna")
+        {
+            var screen = Launch();
+            customer = NewCustomer(screen, firstName);
+            string email = customer.Email;
+            screen.OnUi(async () =>
+            {
+                var auth = await new FirebaseAuthProvider(new FirebaseConfig(App.Firebasewebapi)).SignInWithEmailAndPasswordAsync(email, Password);
+                Preferences.Set("myFirebaseFreshToken", JsonConvert.SerializeObject(await auth.GetFreshAuthAsync()));
+                App.CustId = auth.User.DisplayName;
+                await Application.Current.MainPage.Navigation.PushModalAsync(new MasterTab());
+            }).Wait();
+            screen.Settle();
+            return screen;
         }
     }
 }
