@@ -69,9 +69,7 @@ namespace alroNex.ViewModels
             OpenWebCommand = new Command(async () => await Browser.OpenAsync(web));
             OpenWebCommandContactForm = new Command(async () => await Browser.OpenAsync(webform));
 
-            var rcp = new List<string>();
-            rcp.Add(email);
-            OpenWebCommandEmail = new Command(async () => await SendEmailCust("Customer question", "", rcp));
+            OpenWebCommandEmail = new Command(async () => await SendEmailCust("Customer question", "", new List<string> { email }));
 
             MainUser = new Models.CustLoyalty();
             MainStore = new Models.StoreLyt();
@@ -606,14 +604,14 @@ namespace alroNex.ViewModels
             return flag;
         }
         /// <summary>
-        /// Uses MainStore, which only the legacy path fills. Each failure type sets its own message
+        /// Uses MainStore2, which the current load path fills. Each failure type sets its own message
         /// in Error.
         /// </summary>
         public void PlacePhoneCall()
         {
             try
             {
-                PhoneDialer.Open(MainStore.Phone);
+                PhoneDialer.Open(MainStore2.Phone);
             }
             catch (ArgumentNullException anEx)
             {

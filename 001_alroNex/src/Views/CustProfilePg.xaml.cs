@@ -670,7 +670,9 @@ namespace alroNex.Views
                                         string msg = "Hey " + DataHelper.FirstCharToUpper(txtFirstNameP.Text.ToLower()) + "!";
                                         await DisplayAlert("Message", "Customer updated", "Ok");
                                         btnupdateprof.IsEnabled = true;
+#if SIGNINGPG // SigningPg and ConfetiPg come with the sign-up branch; drop this #if and its #endif when merging it
                                         await Navigation.PushModalAsync(new ConfetiPg(msg));
+#endif
                                     }
                                     else
                                     {
@@ -678,6 +680,11 @@ namespace alroNex.Views
                                         btnupdateprof.IsEnabled = true;
                                         await Navigation.PushModalAsync(new MasterTab());
                                     }
+                                }
+                                else
+                                {
+                                    await DisplayAlert("Message", "Error. Try again", "OK");
+                                    btnupdateprof.IsEnabled = true;
                                 }
                             }
                             else
@@ -956,7 +963,9 @@ namespace alroNex.Views
                 if (answer)
                 {
                     Preferences.Remove("myFirebaseFreshToken");
+#if SIGNINGPG // SigningPg and ConfetiPg come with the sign-up branch; drop this #if and its #endif when merging it
                     await Navigation.PushModalAsync(new SigningPg());
+#endif
                 }
             }
             catch(Exception ex)
@@ -1008,7 +1017,9 @@ namespace alroNex.Views
                                 if (rt)
                                 {
                                     await DisplayAlert("Account Deletion", "Account removed.", "OK");
+#if SIGNINGPG // SigningPg and ConfetiPg come with the sign-up branch; drop this #if and its #endif when merging it
                                     Application.Current.MainPage = new SigningPg();
+#endif
                                 }
                             }
                         }

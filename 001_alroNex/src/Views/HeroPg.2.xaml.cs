@@ -9,7 +9,6 @@ using Xamarin.Forms.Xaml;
 
 namespace alroNex.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class HeroPg : ContentPage
     {
         dynamic holdSender;
@@ -20,6 +19,7 @@ namespace alroNex.Views
         bool isColBuilt;
         bool isAnimationDone;
 
+#if false // another app's view model (HeroPgViewModel) and a second constructor; the page's own is in HeroPg.xaml.cs
         HeroPgViewModel vm;
         public HeroPg()
         {
@@ -27,6 +27,7 @@ namespace alroNex.Views
 
             System.Diagnostics.Debug.WriteLine("Building HeroPg");
         }
+#endif
 
         /// <summary>
         /// Builds the price card in code; every binding path reads from the binding context, mostly

@@ -7,14 +7,9 @@ using Xamarin.Forms.Xaml;
 
 namespace alroNex.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class HeroPg : ContentPage
     {
-        public HeroPg()
-        {
-            InitializeComponent();
-        }
-
+#if false // another app's phone and about handlers (PhoneDialler, CompanyProfile); alroNex's are in HeroPg.xaml.cs
         /// <summary>
         /// PhoneDialler.Open throws if the number is null or empty, or if the device has no
         /// dialler, and nothing here catches it.
@@ -33,6 +28,7 @@ namespace alroNex.Views
         // Passing true animates the push onto the shared navigation stack.
         await Core.FaceBusy.FaceNavigation.PushAsync(new CompanyProfile(MainStore2.CompanyName), true);
         }
+#endif
 
         /// <summary>
         /// Builds the popup card in code. Its bindings resolve against whatever BindingContext the

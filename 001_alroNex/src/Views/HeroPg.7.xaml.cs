@@ -7,14 +7,8 @@ using Xamarin.Forms.Xaml;
 
 namespace alroNex.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class HeroPg : ContentPage
     {
-        public HeroPg()
-        {
-            InitializeComponent();
-        }
-
         /// <summary>
         /// Builds the per-step view template. The factory runs once per item, so each step gets its
         /// own StepView and spans rather than sharing one instance.

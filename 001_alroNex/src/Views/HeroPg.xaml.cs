@@ -28,6 +28,14 @@ namespace alroNex.Views
             // handlers, so both see the same state.
             BindingContext = viewModel = new MainScreeVM();
 
+            // The popup contents, banner slides and level steps come from the builders in the other pieces.
+            popupbarcode.PopupView.ContentTemplate = CreateBarcodeTemplate();
+            popupbarcodesf.PopupView.ContentTemplate = CreateBarcodeSfTemplate();
+            popupitemprice.PopupView.ContentTemplate = new DataTemplate(new ItemPriceTemplate().LoadDataTemplate);
+            popupsocial.PopupView.ContentTemplate = new DataTemplate(LoadContactTemplate);
+            heroCarousel.ItemTemplate = CreateHeroItemTemplate();
+            stepProgress.ItemTemplate = CreateStepTemplate();
+            socialm.Clicked += (s, e) => popupsocial.Show();
 
 
 
@@ -493,7 +501,9 @@ namespace alroNex.Views
             // The social popup is dismissed before navigating so it doesn't remain open under the
             // about page.
             popupsocial.Dismiss();
+#if ABOUTPAGE // AboutPage comes with the about branch; drop this #if and its #endif when merging it
             await Navigation.PushModalAsync(new AboutPage());
+#endif
         }
         private void OnSliderValueChanged(object sender, ValueChangedEventArgs e)
         {

@@ -10,6 +10,7 @@ namespace alroNex.Views
     {
         public MasterTab()
         {
+            Children.Add(new NavigationPage(new HeroPg()) { Title = "Home" });
         }
     }
 }
