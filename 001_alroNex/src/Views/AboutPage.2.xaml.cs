@@ -9,7 +9,6 @@ namespace alroNex.Views
     using Xamarin.Forms;
     using Xamarin.Forms.Xaml;
 
-    [DesignTimeVisible(false)]
     public partial class AboutPage : ContentPage
     {
         private async void OnPhoneCallButton_Clicked(object sender, EventArgs e)

@@ -9,9 +9,9 @@ using Xamarin.Forms.Xaml;
 
 namespace alroNex.Views
 {
-	[DesignTimeVisible(false)]
 	public partial class AboutPage : ContentPage
 	{
+#if false
 		public string dsPHPID { get; set; }
 
 		public AboutPage ()
@@ -86,6 +86,7 @@ namespace alroNex.Views
                 Utilities.ErrorLogging.Log(ex.Message, "Getting Locations from LocationsService", "MyDepot");
             }
         }
+#endif
 
         // Item layout of a single location: logo, name and the call, directions and hours buttons
         View CreateLocationItem()

@@ -6,7 +6,6 @@ using Xamarin.Forms.Xaml;
 
 namespace alroNex.Views
 {
-    [global::System.ComponentModel.DesignTimeVisibleAttribute(false)]
     public partial class AboutPage : ContentPage {
         /// <summary>
         /// Builds the terms-of-service panel in code and returns a new view on every call, so each

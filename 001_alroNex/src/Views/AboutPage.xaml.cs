@@ -8,12 +8,12 @@ using Syncfusion.XForms.Buttons;
 using Xamarin.Forms;
 using Xamarin.Essentials;
 using alroNex.Models;
+using SelectionChangedEventArgs = Xamarin.Forms.SelectionChangedEventArgs;
 
 namespace alroNex.Views
 {
     // Learn more about making custom code visible in the Xamarin.Forms previewer
     // by visiting https://aka.ms/xamarinforms-previewer
-    [DesignTimeVisible(false)]
     public partial class AboutPage : ContentPage
     {
         readonly AboutViewModel viewModel;
