@@ -51,8 +51,8 @@ namespace alroNex.Tests
                     FuelPointBalance = "100",
                     CurrentPointBalance = "250",
                 };
-                service.SignUpFirebaseUser(customer.Email, Password, customer.RowKey, App.Firebasewebapi).Wait();
-                service.SaveUser2(customer, "new", "Tblcsthost").Wait();
+                Task.Run(() => service.SignUpFirebaseUser(customer.Email, Password, customer.RowKey, App.Firebasewebapi)).Wait();
+                Task.Run(() => service.SaveUser2(customer, "new", "Tblcsthost")).Wait();
                 return customer;
             });
         }
