@@ -456,7 +456,7 @@ namespace Xamarin.Forms.Platform.Android
                 Tap(rest.Trim('"'));
             else if (verb == "type" && e is InputView input)
             {
-                input.Text = text;
+                input.Text = text.Replace("\\n", "\n");
                 (e as Editor)?.SendCompleted();
             }
             else if (verb == "type" && e is DatePicker d && DateTime.TryParse(text, out var date))
@@ -485,7 +485,7 @@ namespace Xamarin.Forms.Platform.Android
             else if (verb == "quit")
                 Quit();
             else if (verb != "back")
-                Write("[Host] commands: tap NAME-or-TEXT | type NAME TEXT | pick NAME ITEM | scan CODE | push KEY=VALUE ... | pull [NAME] | back | quit");
+                Write("[Host] commands: tap NAME-or-TEXT | type NAME TEXT (\\n: new line) | pick NAME ITEM | scan CODE | push KEY=VALUE ... | pull [NAME] | back | quit");
             return 0;
         }
 

@@ -52,7 +52,7 @@ namespace alroNex.Tests
                     CurrentPointBalance = "250",
                 };
                 service.SignUpFirebaseUser(customer.Email, Password, customer.RowKey, App.Firebasewebapi).Wait();
-                service.SaveUser2(customer, "new", "Tblcsthost").Wait();
+                Task.Run(() => service.SaveUser2(customer, "new", "Tblcsthost")).Wait();
                 return customer;
             });
         }

@@ -10,6 +10,10 @@ namespace alroNex.Views
     {
         public MasterTab()
         {
+            Children.Add(new NavigationPage(new ShopListMain()) { Title = "My List" });
+            Children.Add(new NavigationPage(new ShopList()) { Title = "New List" });
+            Children.Add(new NavigationPage(new WeeklyAdPg()) { Title = "Weekly Ad" });
+            Children.Add(new NavigationPage(new WeeklyAd()) { Title = "Web Ad" });
         }
     }
 }

@@ -8,7 +8,6 @@ using Xamarin.Forms.Xaml;
 
 namespace alroNex.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ShopListMain : ContentPage
     {
         private Syncfusion.ListView.XForms.SfListView listvShoplst;
@@ -22,6 +21,7 @@ namespace alroNex.Views
         private StackLayout checklistlayout;
         private Button listcheck;
 
+#if false
         public ShopListMain()
         {
             InitializeComponent();
@@ -30,6 +30,7 @@ namespace alroNex.Views
 
             BindingContext = new ShopListMainViewModel();
         }
+#endif
 
         private void InitializeComponent()
         {
@@ -338,6 +339,7 @@ namespace alroNex.Views
             Content = refreshView;
         }
 
+#if false
         private async void listvShoplst_SelectionChanged(object sender, Syncfusion.ListView.XForms.ItemSelectionChangedEventArgs e)
         {
             listvShoplst.SelectedItem = null;
@@ -385,6 +387,7 @@ namespace alroNex.Views
 
             bool? result = await popupbarchecklist.ShowResultAsync();
         }
+#endif
     }
     public class MakeUsername
     {

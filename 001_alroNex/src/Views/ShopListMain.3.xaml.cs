@@ -24,6 +24,7 @@ namespace alroNex.Views
     public partial class ShopListMain : ContentPage
     {
 
+#if false
         public ShopListMain()
         {
             InitializeComponent();
@@ -31,6 +32,7 @@ namespace alroNex.Views
 
             
         }
+#endif
 
         /// <summary>
         /// Builds one row of the shopping-list view: nickname, comment and order date stacked on
@@ -113,10 +115,12 @@ namespace alroNex.Views
 
 
 
+#if false
         private void Btnstartlist_Clicked(object sender, EventArgs e)
         {
 
         }
+#endif
 
      
     }

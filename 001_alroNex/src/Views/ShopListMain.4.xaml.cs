@@ -7,9 +7,9 @@ using Xamarin.Forms.Xaml;
 
 namespace alroNex.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ShopListMain : ContentPage
     {
+#if false
         /// <summary>
         /// Picks the view model once, at construction; a later change to DataPublic.Sdatashharekey
         /// does not rebind an already created page.
@@ -40,6 +40,7 @@ namespace alroNex.Views
           // navigation to resolve.
           await Shell.Current.GoToAsync("fromshopmynote");
         }//Btnstartlist_Clicked
+#endif
 
         // Row of the shopping list: nickname, comment and order date beside a checklist button.
         private DataTemplate CreateShopListItemTemplate()

@@ -5,7 +5,6 @@ using Syncfusion.XForms.Buttons;
 
 namespace alroNex.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ShopListMain : ContentPage
     {
         private DataTemplate CreateShopItemTemplate()

@@ -60,7 +60,7 @@ namespace alroNex.Views
                 await DisplayAlert("Message", "Error. Try again", "OK");                
             }
         }
-        private async void btnsavelist_Clicked(object sender, EventArgs e)
+        internal async void btnsavelist_Clicked(object sender, EventArgs e)
         {
             try
             {
@@ -92,8 +92,8 @@ namespace alroNex.Views
             try
             {
                 // listchange is raised by a selection change and cleared once the checklist is
-                // built, so the items are re-parsed only after a different list is chosen;
-                // otherwise the popup reopens with the existing check states.
+                // built, so the items are re-parsed only after a different list is chosen or the
+                // checklist was closed; otherwise the popup reopens with the existing check states.
                 if (listchange)
                 {
                     if (viewModel.SelectedShopList2 != null && !string.IsNullOrWhiteSpace(viewModel.SelectedShopList2.Items))
@@ -132,7 +132,7 @@ namespace alroNex.Views
             }
 
         }
-        private void Editor_Completed(object sender, EventArgs e)
+        internal void Editor_Completed(object sender, EventArgs e)
         {
             
         }
@@ -171,7 +171,7 @@ namespace alroNex.Views
         {
             listchange = true;
         }
-        private async void btnDelOrder_Clicked(object sender, EventArgs e)
+        internal async void btnDelOrder_Clicked(object sender, EventArgs e)
         {
             try
             {
@@ -208,10 +208,10 @@ namespace alroNex.Views
         }
         private void popupbarchecklist_Closed(object sender, EventArgs e)
         {
-            // Closing the checklist sets the ticked count back to zero while ListCheckItems keeps
-            // its items, so reopening the same list without a selection change starts the count at
-            // zero again.
+            // Closing the checklist sets the ticked count back to zero and marks the list for a
+            // rebuild, so reopening it starts with no box ticked as well.
             viewModel.ItemCount = 0;
+            listchange = true;
         }
 
         private void listvShoplst2_ItemTapped(object sender, ItemTappedEventArgs e)
