@@ -20,7 +20,7 @@ namespace alroNex
         {
             InitializeComponent();
             DependencyService.Register<IStoreDataService, StoreDataService>();
-            MainPage = new ContentPage();
+            MainPage = new Views.SigningPg();
         }
     }
 }

@@ -3,10 +3,6 @@ using System.IO;
 using System.Threading.Tasks;
 using alroNex.Models;
 using alroNex.Services;
-using alroNex.Views;
-using Firebase.Auth;
-using Newtonsoft.Json;
-using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
@@ -30,14 +26,16 @@ namespace alroNex.Tests
 
         /// <summary>
         /// A customer of store 1001 made through the app's own data service, as sign-up makes one:
-        /// a number from the store's function, a sign-in account, the row in the customer table.
+        /// a number from the store's function, a sign-in account (unless account is false), the row in the customer table.
         /// </summary>
-        public static CustLoyalty2 NewCustomer(Screen screen, string firstName = "Anna")
+        public static CustLoyalty2 NewCustomer(Screen screen, string firstName = "Anna", bool account = true)
         {
-            return screen.Query(() =>
+            CustLoyalty2 customer = null;
+            // Awaited on the UI loop: a .Wait() there would block the continuations the loop has to run.
+            screen.OnUi(async () =>
             {
                 var service = DependencyService.Get<IStoreDataService>();
-                var customer = new CustLoyalty2
+                customer = new CustLoyalty2
                 {
                     PartitionKey = "host901",
                     RowKey = service.GetCustIdFromURL("901"),
@@ -51,28 +49,23 @@ namespace alroNex.Tests
                     FuelPointBalance = "100",
                     CurrentPointBalance = "250",
                 };
-                service.SignUpFirebaseUser(customer.Email, Password, customer.RowKey, App.Firebasewebapi).Wait();
-                service.SaveUser2(customer, "new", "Tblcsthost").Wait();
-                return customer;
-            });
+                if (account)
+                    await service.SignUpFirebaseUser(customer.Email, Password, customer.RowKey, App.Firebasewebapi);
+                await service.SaveUser2(customer, "new", "Tblcsthost");
+            }).Wait();
+            return customer;
         }
 
         /// <summary>
-        /// Launches the app and signs a new customer in, ending on the main tabs.
+        /// Launches the app and signs a new customer in on the sign-in page, ending on the main tabs.
         /// </summary>
         public static Screen SignedIn(out CustLoyalty2 customer, string firstName = "Anna")
         {
             var screen = Launch();
             customer = NewCustomer(screen, firstName);
-            string email = customer.Email;
-            screen.OnUi(async () =>
-            {
-                var auth = await new FirebaseAuthProvider(new FirebaseConfig(App.Firebasewebapi)).SignInWithEmailAndPasswordAsync(email, Password);
-                Preferences.Set("myFirebaseFreshToken", JsonConvert.SerializeObject(await auth.GetFreshAuthAsync()));
-                App.CustId = auth.User.DisplayName;
-                await Application.Current.MainPage.Navigation.PushModalAsync(new MasterTab());
-            }).Wait();
-            screen.Settle();
+            screen.Do("type txtemail " + customer.Email);
+            screen.Do("type txtpass " + Password);
+            screen.Do("tap btnNew");
             return screen;
         }
     }

@@ -1,3 +1,4 @@
 // Namespaces that some files name in a using but that hold no type this app uses.
 namespace alroNex.DataServices { }
 namespace alroNex.iMartv1._0.Views { }
+namespace alroNex.Helper { }

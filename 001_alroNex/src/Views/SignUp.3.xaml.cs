@@ -2,8 +2,10 @@ using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using ZXing.Mobile;
+#if false // another app's namespaces
 using XamarinMobile.ViewModels;
 using XamarinMobile.Models;
+#endif
 using Syncfusion.XForms.ComboBox;
 using Plugin.Permissions;
 using Plugin.Permissions.Abstractions;
@@ -17,9 +19,9 @@ using PermissionStatus = Plugin.Permissions.Abstractions.PermissionStatus;
 
 namespace alroNex.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class SignUp : ContentPage
     {
+#if false // another app's view model and fields
         #region Declaration
 
         SignUpViewModel model = new SignUpViewModel();
@@ -30,6 +32,7 @@ namespace alroNex.Views
         bool isIPhoneX;
 
         #endregion
+#endif
 
         #region Layout
 
@@ -572,6 +575,7 @@ namespace alroNex.Views
 
         #endregion
 
+#if false // another app's sign-up (localized texts, activation code, store location, barcode scan): its names exist nowhere here
         #region PageStips
         public SignUp(double windowWidth, double windowHeight, bool isFromForgetPwd, bool isiPhoneX)
         {
@@ -1166,5 +1170,6 @@ namespace alroNex.Views
         {
             isClosed = false;
         }
+#endif
     }
 }

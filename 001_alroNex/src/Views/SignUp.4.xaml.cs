@@ -8,7 +8,6 @@ using static alroNex.App;
 
 namespace alroNex.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class SignUp : ContentPage
     {
         /// <summary>

@@ -2,7 +2,9 @@ using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Xamarin.Essentials;
+#if false // another app's namespace
 using Wallet.Models;
+#endif
 using ZXing.Net.Mobile.Forms;
 using ZXing;
 using Twilio;
@@ -20,10 +22,10 @@ using Syncfusion.XForms.Graphics;
 using Label = Xamarin.Forms.Label;
 namespace alroNex.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class SignUp : ContentPage
     {
 
+#if false // another app's constructor (analytics, loader, language)
         #region Constructors
       
       /// <summary>
@@ -74,6 +76,7 @@ namespace alroNex.Views
             }
 		}
         #endregion
+#endif
 
         #region CreateProceedTemplate
         /// <summary>
@@ -144,6 +147,7 @@ namespace alroNex.Views
         }
         #endregion
 
+#if false // another app's wallet pages (QR proceed, web redirect, store details, image popup)
         #region btnproceed_Clicked
         /// <summary>
         /// This function provides a mechanism to check if user input data is valid. And redirect to the next page if so.
@@ -348,5 +352,6 @@ namespace alroNex.Views
             }
         }
         #endregion
+#endif
     }
 }

@@ -7,10 +7,14 @@ using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using alroNex;
+#if false // another app's namespace
 using alroNex.Public;
+#endif
 using alroNex.Services;
+#if false // another app's namespaces
 using alroNex.DatabaseModel;
 using alroNex.Config;
+#endif
 using Plugin.DeviceInfo;
 using Newtonsoft.Json;
 using Syncfusion.SfBadgeView.XForms;
@@ -18,9 +22,9 @@ using Syncfusion.XForms.ComboBox;
 
 namespace alroNex.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class SignUp : ContentPage
     {
+#if false // another app's merchant registration (with repeats of the constructor and OnAppearing)
         public SignUp()
         {
             InitializeComponent();
@@ -193,6 +197,7 @@ namespace alroNex.Views
             // code is 200001.
             return (int)(minValue + BitConverter.ToUInt32(bytes, 0) % range);
         }
+#endif
 
         private static DataTemplate CreateTermsTemplate()
         {
