@@ -65,7 +65,7 @@ namespace Xamarin.Forms.Platform.Android
         public string GetHash(string input) => GetMD5Hash(input);
         public string GetMD5Hash(string input) => Convert.ToHexString(MD5.HashData(Encoding.UTF8.GetBytes(input))).ToLowerInvariant();
         public Color GetNamedColor(string name) => Color.Default;
-        public IIsolatedStorageFile GetUserStoreForApplication() => throw new NotSupportedException("no isolated storage on the console screen");
+        public IIsolatedStorageFile GetUserStoreForApplication() => new FolderStore();
         public void OpenUriAction(Uri uri) => AndroidHost.Current.Write("[Launcher] " + uri);
         public void QuitApplication() => AndroidHost.Current.Quit();
         public SizeRequest GetNativeSize(VisualElement view, double width, double height) => new SizeRequest(new Size(Math.Min(width, 100), Math.Min(height, 20)));
@@ -98,6 +98,19 @@ namespace Xamarin.Forms.Platform.Android
                 timers.Add(timer);
             timer.Change(interval, Timeout.InfiniteTimeSpan);
         }
+    }
+
+    // The store UriImageSource keeps its image cache in: a folder under the temp folder.
+    class FolderStore : IIsolatedStorageFile
+    {
+        static readonly string root = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "alroNex-store")).FullName;
+        static string Full(string path) => Path.Combine(root, path);
+        public Task CreateDirectoryAsync(string path) => Task.FromResult(Directory.CreateDirectory(Full(path)));
+        public Task<bool> GetDirectoryExistsAsync(string path) => Task.FromResult(Directory.Exists(Full(path)));
+        public Task<bool> GetFileExistsAsync(string path) => Task.FromResult(File.Exists(Full(path)));
+        public Task<DateTimeOffset> GetLastWriteTimeAsync(string path) => Task.FromResult((DateTimeOffset)File.GetLastWriteTimeUtc(Full(path)));
+        public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access) => Task.FromResult<Stream>(File.Open(Full(path), mode, access));
+        public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access, FileShare share) => Task.FromResult<Stream>(File.Open(Full(path), mode, access, share));
     }
 
     // Animation frames every 16 ms on the UI loop; they do not count as work that keeps the screen from settling.

@@ -52,7 +52,7 @@ namespace alroNex.Tests
                     CurrentPointBalance = "250",
                 };
                 service.SignUpFirebaseUser(customer.Email, Password, customer.RowKey, App.Firebasewebapi).Wait();
-                service.SaveUser2(customer, "new", "Tblcsthost").Wait();
+                Task.Run(() => service.SaveUser2(customer, "new", "Tblcsthost")).Wait();
                 return customer;
             });
         }
@@ -64,6 +64,14 @@ namespace alroNex.Tests
         {
             var screen = Launch();
             customer = NewCustomer(screen, firstName);
+            return SignIn(screen, customer);
+        }
+
+        /// <summary>
+        /// Signs the customer in on a launched app, ending on the main tabs.
+        /// </summary>
+        public static Screen SignIn(Screen screen, CustLoyalty2 customer)
+        {
             string email = customer.Email;
             screen.OnUi(async () =>
             {

@@ -58,8 +58,9 @@ namespace alroNex.ViewModels
                     {
                         MainUser2.Parm2 = MainUser2.Parm2 + "," + SelectedOfferClip.UPC;
                     }
-                    // The UPC moves from the clipped list (Parm1) to the removed list (Parm2) in a
-                    // single save.
+                    // The UPC moves from the clipped list (Parm1) to the removed list (Parm2) in
+                    // the customer row; the clip row, which the next load reads Parm1 from, gets
+                    // the shorter list too.
                     var upcvalues = RemoveValueFromString(MainUser2.Parm1, SelectedOfferClip.UPC);
                     MainUser2.Parm1 = upcvalues;
 
@@ -67,6 +68,7 @@ namespace alroNex.ViewModels
                     // rebuilt from the updated Parm1.
                     if (await mainDataServ.SaveUser2(MainUser2, "edit", MainStore2.MainTableName))
                     {
+                        await mainDataServ.ClipCustCp(new Clipcp { PartitionKey = "host901", RowKey = MainUser2.RowKey, ClippedCp = MainUser2.Parm1, ChangedDate = DateTime.UtcNow, Status = "N" });
                         ClippedMainOffer.Remove(SelectedOfferClip);
                         await GetAttachCustOff();
                     }
@@ -413,7 +415,7 @@ namespace alroNex.ViewModels
                     }
 
                     Clipcp t = new Clipcp();
-                    t.PartitionKey = MainUser2.PartitionKey;
+                    t.PartitionKey = "host901";
                     t.RowKey = MainUser2.RowKey;
                     t.ClippedCp = MainUser2.Parm1;
                     t.ChangedDate = DateTime.UtcNow;
@@ -547,9 +549,10 @@ namespace alroNex.ViewModels
         }
 
         /// <summary>
-        /// Removes only the first exact match, splitting on commas only. "111,222,333" minus "222"
-        /// gives "111,333". "222" minus "222" gives "na", the marker the readers treat as empty.
-        /// Null or empty input is returned unchanged.
+        /// Removes only the first exact match, splitting on commas and spaces as the readers do.
+        /// "111,222,333" minus "222" gives "111,333"; "111, 222" minus "222" gives "111". "222"
+        /// minus "222" gives "na", the marker the readers treat as empty. Null or empty input is
+        /// returned unchanged.
         /// </summary>
         private string RemoveValueFromString(string values, string valueToRemove)
         {
@@ -558,7 +561,7 @@ namespace alroNex.ViewModels
                 return values;
             }
             // Convert the string to a List.
-            List<string> list = values.Split(',').ToList();
+            List<string> list = values.Split(new[] { ',', ' ' }, StringSplitOptions.RemoveEmptyEntries).ToList();
             // Remove the value from the List.
             list.Remove(valueToRemove);
             if (list.Count == 0)

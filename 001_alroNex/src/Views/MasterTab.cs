@@ -10,6 +10,8 @@ namespace alroNex.Views
     {
         public MasterTab()
         {
+            Children.Add(new NavigationPage(new RewardPg()) { Title = "Coupons" });
+            Children.Add(new NavigationPage(new DealsPg()) { Title = "Deals" });
         }
     }
 }

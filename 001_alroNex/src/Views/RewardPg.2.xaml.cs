@@ -9,12 +9,12 @@ using Xamarin.Forms.Xaml;
 
 namespace alroNex.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class RewardPg : ContentPage
     {
       
 
 
+#if false // another app's members: its labels, theme and help popup exist nowhere in alroNex
         public RewardPg ()
         {
 			InitializeComponent ();
@@ -61,6 +61,8 @@ namespace alroNex.Views
 		{
             await Navigation.PopAsync();
         }
+#endif
+        Syncfusion.XForms.PopupLayout.SfPopupLayout PopOverLayout => popupbarcodeCp;
 
         private void Button_Clicked(object sender, EventArgs e)
         {

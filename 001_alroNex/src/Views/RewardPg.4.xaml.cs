@@ -6,7 +6,6 @@ using Xamarin.Forms.Xaml;
 
 namespace alroNex.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class RewardPg : ContentPage
     {
         private static readonly Color DarkBlue = Color.FromHex("#255086");

@@ -8,7 +8,6 @@ using Xamarin.Forms.Xaml;
 
 namespace alroNex.Views
     {
-    [XamlCompilation ( XamlCompilationOptions.Compile )]
     public partial class RewardPg : ContentPage
         {
 

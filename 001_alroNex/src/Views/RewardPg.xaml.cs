@@ -19,6 +19,10 @@ namespace alroNex.Views
         {
             InitializeComponent();
             BindingContext = viewModel = new RewardVM();
+            // The cards of the pieces bind Offer's names (Title, RegPrice, ImgLink, Desc).
+            colleviewCoupon.ItemTemplate = new DataTemplate(() => new bp().LoadDataTemplate());
+            colleviewClippedCp.ItemTemplate = new DataTemplate(LoadRewardTemplate);
+            popupbarcodeCp.PopupView.ContentTemplate = new DataTemplate(() => new BarcodeTemplate().LoadDataTemplate());
         }
         protected override void OnAppearing()
         {
@@ -122,9 +126,13 @@ namespace alroNex.Views
                 DisplayAlert("Alert", "Error. Try again", "Ok");
             }
         }
-        private async void ClippledCpListView_SelectionChanged(object sender, ItemSelectionChangedEventArgs e)
+        private async void ClippledCpListView_SelectionChanged(object sender, EventArgs e)
         {
-
+            // The barcode popup of the clipped coupon tapped; its Done removes the coupon.
+            if (viewModel.ClippedMainOffer.Contains(viewModel.SelectedOfferClip))
+            {
+                popupbarcodeCp.IsOpen = true;
+            }
         }
         private async void colleviewCoupon_SelectionChanged(object sender, Xamarin.Forms.SelectionChangedEventArgs e)
         {
