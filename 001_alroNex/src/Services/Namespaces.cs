@@ -2,3 +2,6 @@
 namespace alroNex.DataServices { }
 namespace alroNex.iMartv1._0.Views { }
 namespace alroNex.Helper { }
+namespace alroNex.Utils { }
+namespace alroNex.DBClasses { }
+namespace alroNex.Models.ViewModels { }

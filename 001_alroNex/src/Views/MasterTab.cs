@@ -10,6 +10,8 @@ namespace alroNex.Views
     {
         public MasterTab()
         {
+            Children.Add(new NavigationPage(new RewardPg()) { Title = "Coupons" });
+            Children.Add(new NavigationPage(new DealsPg()) { Title = "Deals" });
             Children.Add(new NavigationPage(new ShopListMain()) { Title = "My List" });
             Children.Add(new NavigationPage(new ShopList()) { Title = "New List" });
             Children.Add(new NavigationPage(new WeeklyAdPg()) { Title = "Weekly Ad" });
