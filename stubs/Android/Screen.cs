@@ -160,7 +160,19 @@ namespace Xamarin.Forms.Platform.Android
             app.ModalPushed += (s, e) => PostSync();
             app.ModalPopped += (s, e) => PostSync();
             app.DescendantAdded += (s, e) => PostSync();
-            app.PropertyChanged += (s, e) => PostSync();
+            app.PropertyChanged += (s, e) =>
+            {
+                if (e.PropertyName == nameof(Application.MainPage))
+                    DropModals(app);
+                PostSync();
+            };
+        }
+
+        // Android shows a new MainPage alone: the modal pages over the old one go with it.
+        static async void DropModals(Application app)
+        {
+            while (app.MainPage?.Navigation.ModalStack.Count > 0)
+                await app.MainPage.Navigation.PopModalAsync(false);
         }
 
         internal void Crash(Exception e)
@@ -456,7 +468,7 @@ namespace Xamarin.Forms.Platform.Android
                 Tap(rest.Trim('"'));
             else if (verb == "type" && e is InputView input)
             {
-                input.Text = text;
+                input.Text = text.Replace("\\n", "\n");
                 (e as Editor)?.SendCompleted();
             }
             else if (verb == "type" && e is DatePicker d && DateTime.TryParse(text, out var date))
@@ -485,7 +497,7 @@ namespace Xamarin.Forms.Platform.Android
             else if (verb == "quit")
                 Quit();
             else if (verb != "back")
-                Write("[Host] commands: tap NAME-or-TEXT | type NAME TEXT | pick NAME ITEM | scan CODE | push KEY=VALUE ... | pull [NAME] | back | quit");
+                Write("[Host] commands: tap NAME-or-TEXT | type NAME TEXT (\\n: new line) | pick NAME ITEM | scan CODE | push KEY=VALUE ... | pull [NAME] | back | quit");
             return 0;
         }
 

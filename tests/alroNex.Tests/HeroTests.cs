@@ -24,8 +24,7 @@ namespace alroNex.Tests
         public void HomeShowsTheCustomerAfterSignIn()
         {
             var s = AppStart.SignedIn(out var customer, "Bella");
-            Assert.Contains("Bella", s.Text);
-            Assert.Contains("250 pts", s.Text);
+            Assert.Matches(@"Bella\s+Member Since: na\s+100 pts\s+\S1\.00", s.Text);
             Assert.Contains("#4" + customer.RowKey, s.Text);
             Assert.Matches(@"Completed\s+Member[\s\S]*InProgress\s+Silver", s.Text);
             Assert.Matches(@"Fresh-Produce\s+2\.99", s.Text);

@@ -1,8 +1,6 @@
 using alroNex.Models;
 using alroNex.Services;
-using Firebase.Auth;
 using Xamarin.Essentials;
-using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using Xunit;
 
@@ -55,6 +53,7 @@ namespace alroNex.Tests
             s.Answer("Yes");
             s.Do("tap btnSignOut");
             Assert.Contains("[Alert] Sign Out: Are you sure you want to sign out? [No | Yes]", s.Alerts);
+            Assert.StartsWith("=== modal 2: SigningPg ===", s.Text);
             Assert.Equal("", s.Query(() => Preferences.Get("myFirebaseFreshToken", "")));
             Assert.Empty(s.Errors);
         }
@@ -66,9 +65,11 @@ namespace alroNex.Tests
             s.Answer("Yes", "No longer interested in the app", "OK", "OK", "OK");
             s.Do("tap btnDelAcc");
             Assert.Contains("[Alert] Account Deletion: Account removed. [OK]", s.Alerts);
+            Assert.StartsWith("=== SigningPg ===", s.Text);
             Assert.Equal("DLT", Row(s, customer).Status);
-            Assert.Throws<FirebaseAuthException>(() => s.Query(() =>
-                DependencyService.Get<IStoreDataService>().VerifyFirebaseUser(customer.Email, AppStart.Password, App.Firebasewebapi).GetAwaiter().GetResult()));
+            AppStart.SignIn(s, customer);
+            Assert.StartsWith("=== SigningPg ===", s.Text);
+            Assert.Contains("[Alert] Alert: UnknownEmailAddress [OK]", s.Text);
             Assert.Empty(s.Errors);
         }
     }

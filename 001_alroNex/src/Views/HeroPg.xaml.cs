@@ -501,9 +501,7 @@ namespace alroNex.Views
             // The social popup is dismissed before navigating so it doesn't remain open under the
             // about page.
             popupsocial.Dismiss();
-#if ABOUTPAGE // AboutPage comes with the about branch; drop this #if and its #endif when merging it
             await Navigation.PushModalAsync(new AboutPage());
-#endif
         }
         private void OnSliderValueChanged(object sender, ValueChangedEventArgs e)
         {
