@@ -17,8 +17,8 @@ namespace alroNex.Tests
         static Screen OpenStoreDetails()
         {
             var s = AppStart.SignedIn(out _);
-            s.OnUi(() => Application.Current.MainPage.Navigation.PushModalAsync(new AboutPage())).Wait();
-            s.Settle();
+            s.Do("tap socialm");
+            s.Do("tap txtAbout");
             s.Do("tap alroNex Market Downtown");
             return s;
         }
