@@ -23,6 +23,9 @@ namespace Xamarin.Forms
             Device.Info = new Platform.Android.PhoneInfo();
             Device.SetIdiom(TargetIdiom.Phone);
             DependencyService.Register<ISystemResourcesProvider, Platform.Android.SystemResources>();
+            // The stand-in device's locale: the machine's, or US English where the machine has none (C/POSIX).
+            if (System.Globalization.CultureInfo.CurrentCulture.Name == "")
+                System.Globalization.CultureInfo.DefaultThreadCurrentCulture = System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("en-US");
             IsInitialized = true;
         }
     }

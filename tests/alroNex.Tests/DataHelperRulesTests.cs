@@ -1,4 +1,3 @@
-using System.Globalization;
 using alroNex.Services;
 using Xunit;
 
@@ -54,7 +53,6 @@ namespace alroNex.Tests
         [Fact]
         public void ConvertPointsToDollarAmountUsesThePennyRate()
         {
-            CultureInfo.CurrentCulture = new CultureInfo("en-US");
             Assert.Equal("$0.50", DataHelper.ConvertPointsToDollarAmount("250", 5));
             Assert.Equal("$0.00", DataHelper.ConvertPointsToDollarAmount("250", 0));
             Assert.Equal("$0.00", DataHelper.ConvertPointsToDollarAmount("-5", 5));
