@@ -402,7 +402,7 @@ namespace Xamarin.Forms.Platform.Android
                 DatePicker d => $"{head} = {d.Date:yyyy-MM-dd}",
                 CheckBox c => $"{head} [{(c.IsChecked ? "x" : " ")}]",
                 Switch s => $"{head} [{(s.IsToggled ? "on" : "off")}]",
-                Image i when name != null => $"{head} {(i.Source as FileImageSource)?.File ?? (i.Source as UriImageSource)?.Uri?.ToString()}",
+                Image i when name != null || i.Source is UriImageSource => $"{head} {(i.Source as FileImageSource)?.File ?? (i.Source as UriImageSource)?.Uri?.ToString()}",
                 ActivityIndicator a when a.IsRunning => head + " (busy)",
                 ProgressBar pb => $"{head} {pb.Progress:P0}",
                 WebView w => $"{head} {(w.Source as UrlWebViewSource)?.Url}",
