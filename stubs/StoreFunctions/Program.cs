@@ -2,6 +2,7 @@
 // `serve RUNDIR`: http://127.0.0.1:7071/api/NewCustId and /api/SendEmail, and https://127.0.0.5:443/api/{type}/{code}
 // (barcodeapi.org via /etc/hosts) drawing the barcode with ZXing.Net. `seed FILE`: loads seed.json into Azurite.
 using System.Buffers.Binary;
+using System.Net.Mail;
 using System.IO.Compression;
 using System.Net;
 using System.Security.Cryptography.X509Certificates;
@@ -64,12 +65,16 @@ app.MapGet("/api/NewCustId", (HttpRequest r) =>
     }
 });
 
-// GET <Email setting>&to=&subj=&msg=&strname=: the mail goes to RUNDIR/outbox and stdout; any non-empty body means sent.
+// GET <Email setting>&to=&subj=&msg=&strname=: a mail to an e-mail address goes to RUNDIR/outbox and stdout.
 app.MapGet("/api/SendEmail", (HttpRequest r) =>
 {
     if (r.Query["code"] != key)
     {
         return Results.Unauthorized();
+    }
+    if (!MailAddress.TryCreate(r.Query["to"], out _))
+    {
+        return Results.BadRequest("no such recipient");
     }
     string mail = $"To: {r.Query["to"]}\nSubject: {r.Query["subj"]}\nStore: {r.Query["strname"]}\nDate: {DateTime.Now:u}\n\n{r.Query["msg"]}\n";
     lock (gate)

@@ -1009,7 +1009,7 @@ namespace alroNex.Views
                                                 "Id:" + cst2.RowKey + "\n" +
                                                 "requested account to be cancelled on " + DateTime.Now.ToShortDateString() + "\n" +
                                                 "Reason:" + selectedReason;
-                                bool rt = await DataHelper.SendEmail(stor2.Address, storname, msgrecov, stor2.StoreName);
+                                bool rt = await DataHelper.SendEmail(DataHelper.GetPointofferCond(stor2.Param2, "EM"), storname, msgrecov, stor2.StoreName);
                                 if (rt)
                                 {
                                     await DisplayAlert("Account Deletion", "Account removed.", "OK");
