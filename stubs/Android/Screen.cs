@@ -402,6 +402,8 @@ namespace Xamarin.Forms.Platform.Android
                 DatePicker d => $"{head} = {d.Date:yyyy-MM-dd}",
                 CheckBox c => $"{head} [{(c.IsChecked ? "x" : " ")}]",
                 Switch s => $"{head} [{(s.IsToggled ? "on" : "off")}]",
+                View bc when bc.GetType().GetProperty("BarcodeValue") is PropertyInfo value => $"{head} {bc.GetType().GetProperty("BarcodeFormat")?.GetValue(bc)} {value.GetValue(bc)}"
+                    + (bc.GetType().GetProperty("PixelData")?.GetValue(bc) == null ? " (the stand-in could not encode it)" : ""),
                 Image i when name != null || i.Source is UriImageSource => $"{head} {(i.Source as FileImageSource)?.File ?? (i.Source as UriImageSource)?.Uri?.ToString()}",
                 ActivityIndicator a when a.IsRunning => head + " (busy)",
                 ProgressBar pb => $"{head} {pb.Progress:P0}",
@@ -435,7 +437,8 @@ namespace Xamarin.Forms.Platform.Android
             _ => Array.Empty<string>()
         };
 
-        // By name, else by shown text (exact, then ignoring case), in open popups first; "KEY#2" takes the second match.
+        // By name, else by shown text (exact, then ignoring case), else an input with neither name nor hint by its type name,
+        // in open popups first; "KEY#2" takes the second match.
         Element Find(string key, bool byText = true)
         {
             int index = 1;
@@ -453,6 +456,8 @@ namespace Xamarin.Forms.Platform.Android
                 hits = all.Where(e => Texts(e).Any(t => t?.Trim() == key)).ToList();
             if (hits.Count == 0 && byText)
                 hits = all.Where(e => Texts(e).Prepend(Name(e)).Any(t => string.Equals(t?.Trim(), key, StringComparison.OrdinalIgnoreCase))).ToList();
+            if (hits.Count == 0 && byText)
+                hits = all.Where(e => e is InputView && Name(e) == null && Hint(e) == "" && e.GetType().Name == key).ToList();
             return hits.Count >= index ? hits[index - 1] : null;
         }
 

@@ -60,14 +60,14 @@ namespace alroNex.Tests
             Submit(s, "Bea", "Jones", "5559876543", old.Email, AppStart.Password);
             s.Do("tap Agree");
             Assert.Contains("Your profile exists", s.Text);
-            // The code entry has no name to type into; it is bound two-way to the view model's ValidationCode.
+            // The code entry has neither a name nor a hint: it is typed into by its type name.
             var vm = s.Query(() => (SignUpVM)s.Page.BindingContext);
-            s.Query(() => vm.ValidationCode = "0000x");
+            s.Do("type Entry 0000x");
             s.Do("tap VERIFY");
             Assert.Contains("[Alert] Error: Incorrect number. Try again [Ok]", s.Text);
             s.Do("Ok");
             Assert.Matches("^[0-9]{4}$", vm.ValidationCodeSent);
-            s.Query(() => vm.ValidationCode = vm.ValidationCodeSent);
+            s.Do("type Entry " + vm.ValidationCodeSent);
             s.Answer("Ok");
             s.Do("tap VERIFY");
             Assert.Contains(alert, string.Join("\n", s.Alerts));
