@@ -1,6 +1,9 @@
 using System.Linq;
 using System.Reflection;
 using alroNex.Models;
+using Firebase.Auth;
+using Newtonsoft.Json;
+using Xamarin.Essentials;
 using alroNex.ViewModels;
 using Xamarin.Forms.Platform.Android;
 using Xunit;
@@ -84,6 +87,23 @@ namespace alroNex.Tests
             Assert.Equal(2, links.Count);
             Assert.Contains(links, l => l.Contains("/offers/deal_Coke-Zero_2.50.png"));
             Assert.Contains(links, l => l.Contains("/offers/deal_Bananas_0.59_2099-12-31.png"));
+            Assert.Empty(s.Errors);
+        }
+
+        // The customer's sign-in account is removed (say, from another phone) while coupons and deals are open: a pull
+        // then fails to refresh the sign-in, and the spinner stops instead of the app crashing.
+        [Fact]
+        public void PullToRefreshThatFailsStopsTheSpinner()
+        {
+            var s = Coupons(AppStart.SignedIn(out _));
+            s.Do("tap Deals");
+            s.OnUi(() => new FirebaseAuthProvider(new FirebaseConfig(App.Firebasewebapi))
+                .DeleteUserAsync(JsonConvert.DeserializeObject<FirebaseAuth>(Preferences.Get("myFirebaseFreshToken", "")).FirebaseToken)).Wait();
+            s.Do("pull");
+            Assert.False(s.Query(() => ((DealVM)s.Page.BindingContext).IsRefreshing));
+            s.Do("tap Coupons");
+            s.Do("pull");
+            Assert.False(s.Query(() => ((RewardVM)s.Page.BindingContext).IsRefreshing));
             Assert.Empty(s.Errors);
         }
 

@@ -16,6 +16,7 @@ namespace alroNex.Tests
             var store = s.Query(() => DependencyService.Get<IStoreDataService>().GetStoreData2("1001"));
             Assert.Equal("Tblcsthost", store.MainTableName);
             Assert.Contains("MAINOFFER,", store.Param2);
+            Assert.Equal("Tblcsthost", s.Query(() => DataHelper.GetStoreData("1001")).MainTableName);
         }
 
         [Fact]

@@ -36,7 +36,7 @@ namespace alroNex.Services
         public static string fullpathUser = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), "scrn.txt");
         public static string fullpathStore = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), "ada.txt");
         static readonly string azStore = Application.Current.Resources["storetbl"].ToString();
-        static readonly string Cnn = Application.Current.Resources["cnn2"].ToString();
+        static readonly string Cnn = "TableEndpoint=https://" + Application.Current.Resources["Name"] + ".table.core.windows.net;QueueEndpoint=https://" + Application.Current.Resources["Name"] + ".queue.core.windows.net;SharedAccessSignature=" + Application.Current.Resources["cnn2"];
         static readonly string Cnn2 = Application.Current.Resources["cnn2"].ToString();
 
         public static readonly string storegroupid = Application.Current.Resources["StoreGroupId"].ToString();
@@ -428,17 +428,15 @@ namespace alroNex.Services
         }
 
         /// <summary>
-        /// barcode must have at least 10 characters, because Substring(0, 10) runs before any check
-        /// and throws ArgumentOutOfRangeException on shorter input. Codes longer than 11 characters
-        /// that start with "4" are cut to their first 10 characters, so "412345678901" becomes
-        /// "4123456789". Any other code is used whole as the RowKey.
+        /// Codes longer than 11 characters that start with "4" are cut to their first 10 characters,
+        /// so "412345678901" becomes "4123456789". Any other code is used whole as the RowKey.
         /// </summary>
         public static Boolean VerifyUserBarcode(String storepk, String barcode, out CustLoyalty rowkey, string tblname)
         {
             rowkey = new CustLoyalty();
             bool verify = false;
 
-            var code = barcode.Substring(0, 10);
+            var code = barcode;
             if (barcode.Length > 11 && barcode.StartsWith("4"))
             {
                 code = barcode.Substring(0, 10);
@@ -461,17 +459,15 @@ namespace alroNex.Services
         }
 
         /// <summary>
-        /// Same barcode-to-RowKey rule as VerifyUserBarcode, including the 10-character minimum. On
-        /// a miss, prmcst stays a new empty CustLoyalty2, not null.
+        /// Same barcode-to-RowKey rule as VerifyUserBarcode. On a miss, prmcst stays a new empty
+        /// CustLoyalty2, not null.
         /// </summary>
         public static bool VerifyUserBarcode2(string storepk, string barcode, out CustLoyalty2 prmcst, string tblname)
         {
             prmcst = new CustLoyalty2();
             bool verify = false;
 
-            // This runs outside the try, so barcodes shorter than 10 characters throw before any
-            // query is made.
-            string code = barcode.Substring(0, 10);
+            string code = barcode;
             try
             {
                 if (barcode.Length > 11 && barcode.StartsWith("4"))
@@ -929,7 +925,7 @@ namespace alroNex.Services
                 // read the json from a file.
                 if (File.Exists(fullpathUser))
                 {
-                    using (StreamReader sr = File.OpenText(fullpathUser))
+                    using (StreamReader sr = new StreamReader(fullpathUser, encoding))
                     {
                         var readerdata = new JsonSerializer();
                         tmpuser = (UserSett)readerdata.Deserialize(sr, typeof(UserSett));
@@ -1049,7 +1045,7 @@ namespace alroNex.Services
                 // read the json from a file.
                 if (File.Exists(fullpathStore))
                 {
-                    using (StreamReader sr = File.OpenText(fullpathStore))
+                    using (StreamReader sr = new StreamReader(fullpathStore, encoding))
                     {
                         var readerdata = new JsonSerializer();
                         tmpuser = (StoreSett)readerdata.Deserialize(sr, typeof(StoreSett));
@@ -1196,8 +1192,8 @@ namespace alroNex.Services
                 LicInUse = str.LicInUse,
                 Link = str.Link,
                 Param1 = str.Param1,
-                Param2 = str.Param1,
-                Param3 = str.Param1,
+                Param2 = str.Param2,
+                Param3 = str.Param3,
                 Status = str.Status,
                 OpeningHr = str.OpeningHr,
                 TimeStamp = str.Timestamp.UtcDateTime.ToLongDateString(),
@@ -1481,17 +1477,17 @@ namespace alroNex.Services
         {
             bool res = false;
             string uriString = "";
-            uriString = PushNotifLink + $"title={title}&msg={msg}&token={token}&code={PushNotifKey}";
+            uriString = PushNotifLink + $"title={System.Net.WebUtility.UrlEncode(title)}&msg={System.Net.WebUtility.UrlEncode(msg)}&token={System.Net.WebUtility.UrlEncode(token)}&code={PushNotifKey}";
 
             try
             {
                 System.Net.WebRequest request = System.Net.WebRequest.Create(uriString);
                 request.Credentials = System.Net.CredentialCache.DefaultCredentials;
 
-                System.Net.WebResponse response = await request.GetResponseAsync();
-                Stream dataStream = response.GetResponseStream();
+                using System.Net.WebResponse response = await request.GetResponseAsync();
+                using Stream dataStream = response.GetResponseStream();
 
-                StreamReader reader = new StreamReader(dataStream);
+                using StreamReader reader = new StreamReader(dataStream);
                 string responseFromServer = reader.ReadToEnd();
 
                 if (!string.IsNullOrWhiteSpace(responseFromServer))
@@ -1815,8 +1811,8 @@ namespace alroNex.Services
             var verify = false;
             try
             {
-                System.Net.WebClient webb = new System.Net.WebClient();
-                var url = Email + $"&to={to}&subj={subj}&msg={msg}&strname={strname}";
+                using System.Net.WebClient webb = new System.Net.WebClient();
+                var url = Email + $"&to={System.Net.WebUtility.UrlEncode(to)}&subj={System.Net.WebUtility.UrlEncode(subj)}&msg={System.Net.WebUtility.UrlEncode(msg)}&strname={System.Net.WebUtility.UrlEncode(strname)}";
                 if (!string.IsNullOrEmpty(webb.DownloadString(url)))
                 {
                     verify = true;

@@ -188,7 +188,7 @@ namespace alroNex.Services
         public bool VerifyUserBarcode2(string storepk, string barcode, out CustLoyalty2 prmcst, string tblname)
         {
             prmcst = new CustLoyalty2();
-            string code = barcode.Substring(0, 10);
+            string code = barcode;
             bool resp = false;
             try
             {
@@ -567,7 +567,7 @@ namespace alroNex.Services
             string custid = "";
             try
             {
-                WebClient wc = new WebClient();
+                using WebClient wc = new WebClient();
                 string apiurl = CustIdApiUrl;
                 string param = "?strprm=" + storeNo + "&code="+ CustIdApiUrlCode;
                 custid = wc.DownloadString(apiurl + param);

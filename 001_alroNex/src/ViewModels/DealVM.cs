@@ -42,12 +42,12 @@ namespace alroNex.ViewModels
         }
 
         /// <summary>
-        /// async void, so an exception from executeMethod is not caught here and IsRefreshing then
-        /// stays true.
+        /// The load goes through ExecuteGetstoreReward, so a failure is caught there and
+        /// IsRefreshing is still reset.
         /// </summary>
         private async void ExecuteRefreshCommand()
         {
-            Task mainmethod = executeMethod();
+            Task mainmethod = ExecuteGetstoreReward();
             await mainmethod;
 
             if (mainmethod.IsCompleted)
@@ -73,7 +73,7 @@ namespace alroNex.ViewModels
         /// <summary>
         /// Order matters: MainStore2 is only set by GetStoreUserData, so the banner fetch must run
         /// after it. If the user is not signed in, MainStore2 keeps its earlier value. ProgBar
-        /// stays true when the banner step throws.
+        /// is cleared before any exception is rethrown.
         /// </summary>
         private async Task<bool> executeMethod()
         {
@@ -100,7 +100,7 @@ namespace alroNex.ViewModels
             }
             catch (Exception)
             {
-
+                ProgBar = false;
                 throw;
             }
             return outcome;
@@ -207,14 +207,14 @@ namespace alroNex.ViewModels
                             string link = linktemplate.Replace("[img.png]", imgInfo) + $"&timestamp={id}";
                             heroImg.ImgLink = link;
                             heroImg.ActivePrice = tt.Item2.Replace(".png", "");
-                            // Titles over 20 characters are cut to 19, not 20.
+                            // Titles over 20 characters are cut to 20.
                             if (tt.Item1.Length <= 20)
                             {
                                 heroImg.Title = tt.Item1;
                             }
                             else
                             {
-                                heroImg.Title = tt.Item1.Substring(0, 19);
+                                heroImg.Title = tt.Item1.Substring(0, 20);
                             }
                             heroImg.ShowHeroImgEndDate = false;                            
                         }
@@ -236,7 +236,7 @@ namespace alroNex.ViewModels
                             }
                             else
                             {
-                                heroImg.Title = tt.Item1.Substring(0, 19);
+                                heroImg.Title = tt.Item1.Substring(0, 20);
                             }
                             heroImg.CondiDesc = " (" + tt.Item3.Replace(".png", "") + ")";                            
                         }

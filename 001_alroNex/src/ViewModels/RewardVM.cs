@@ -90,12 +90,12 @@ namespace alroNex.ViewModels
         }
 
         /// <summary>
-        /// IsRefreshing is reset only when executeMethod returns. If it throws, the exception
-        /// escapes this async void method and the spinner stays on.
+        /// The load goes through ExecuteGetstoreReward, so a failure is caught there and the
+        /// spinner is still reset.
         /// </summary>
         private async void ExecuteRefreshCommand()
         {
-            var t1 = executeMethod();
+            var t1 = ExecuteGetstoreReward();
             await t1;
             if (t1.IsCompleted)
             {
@@ -118,8 +118,8 @@ namespace alroNex.ViewModels
         /// <summary>
         /// The order matters. The store and user must be loaded first because every later step
         /// reads MainUser2 and MainStore2. The cloud clip list then overwrites Parm1 before the
-        /// offers are filtered against it. ProgBar is cleared only on full success, so it stays
-        /// true after any exception.
+        /// offers are filtered against it. ProgBar is cleared on full success and before any
+        /// exception is rethrown.
         /// </summary>
         private async Task<bool> executeMethod()
         {
@@ -149,6 +149,7 @@ namespace alroNex.ViewModels
             }
             catch (Exception)
             {
+                this.ProgBar = false;
                 throw;
             }
             return myresult;

@@ -58,9 +58,8 @@ namespace alroNex.Views
 
         private void btnClipCp_Clicked(object sender, EventArgs e)
         {
-            // This sets Background rather than BackgroundColor. As a result, the color comparison
-            // in btnAvCp_Clicked may not see this change.
-            btnAvCp.Background = (Brush)Color.FromHex("#048EAC");
+            // BackgroundColor, which the color comparison in btnAvCp_Clicked reads.
+            btnAvCp.BackgroundColor = Color.FromHex("#048EAC");
             btnClipCp.BackgroundColor = Color.DodgerBlue;
 
         }
