@@ -30,23 +30,41 @@ namespace alroNex.Tests
             return row;
         });
 
-        [Fact]
-        public void NewCustomerSignsUpAndEndsOnMainTabs()
+        [Theory]
+        [InlineData("Anna", "Smith", "_Anna,Smith")]
+        [InlineData("Mary Ann", "De Luca", "_Mary Ann,De Luca")]
+        public void NewCustomerSignsUpAndEndsOnMainTabs(string first, string last, string fullName)
         {
             var s = AppStart.Launch();
             string email = NewEmail();
-            Submit(s, "Anna", "Smith", "5551234567", email, AppStart.Password);
+            Submit(s, first, last, "5551234567", email, AppStart.Password);
             s.Do("tap Read Terms & Conditions");
             Assert.Contains("TERMS OF SERVICE", s.Text);
             s.Do("tap Close");
             s.Do("tap Agree");
-            Assert.Contains("You're all set Anna!", s.Text);
+            Assert.Contains("You're all set " + first.Split(' ')[0], s.Text);
             s.Do("tap Get Started");
             Assert.Contains("=== modal 3: MasterTab", s.Text);
             var row = Row(s, email);
-            Assert.Equal("_Anna,Smith", row.FullName);
+            Assert.Equal(fullName, row.FullName);
             Assert.Equal("5551234567", row.Phone);
             Assert.Equal(row.RowKey, s.Query(() => App.CustId));
+            Assert.Empty(s.Errors);
+        }
+
+        [Fact]
+        public void SignUpWithAMailThatHasASignInAccountKeepsTheProgressUntilTheAlert()
+        {
+            var s = AppStart.Launch();
+            string email = NewEmail();
+            s.OnUi(() => DependencyService.Get<IStoreDataService>().SignUpFirebaseUser(email, AppStart.Password, "9010000000", App.Firebasewebapi)).Wait();
+            Submit(s, "Anna", "Smith", "5551234567", email, AppStart.Password);
+            s.Do("tap Agree");
+            Assert.Contains("[Alert] Message: There is already an account associated with this email address.", s.Text);
+            Assert.Contains("Creating Profile....", s.Text);
+            Assert.DoesNotContain("btnActivate", s.Text);
+            s.Do("OK");
+            Assert.Contains("=== modal 2: SigningPg ===", s.Text);
             Assert.Empty(s.Errors);
         }
 

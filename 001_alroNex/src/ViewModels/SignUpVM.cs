@@ -616,7 +616,7 @@ namespace alroNex.ViewModels
         {
             bool result = false;
             string wnUrl = "http://localhost:7071/api/FctSendFirebaseMsgTorrovo";
-            string urlPath = wnUrl + "?title=" + title + "&msg=" + msg + "&token=" + token;
+            string urlPath = wnUrl + "?title=" + WebUtility.UrlEncode(title) + "&msg=" + WebUtility.UrlEncode(msg) + "&token=" + WebUtility.UrlEncode(token);
             try
 
             {
@@ -739,7 +739,7 @@ namespace alroNex.ViewModels
             try
             {
                 StoreLyt theStore = GetStoreData("an100gi");
-                if (theStore != null)
+                if (theStore != null && !string.IsNullOrEmpty(theStore.PartitionKey))
                 {
                     ListStoresByCity.Add(theStore);
                 }

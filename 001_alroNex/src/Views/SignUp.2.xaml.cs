@@ -142,7 +142,14 @@ namespace alroNex.Views
 
                             }
 
-                            await Navigation.PushModalAsync(new ConfetiPg(strvar, tmpUser2.Email, txtpassword.Text, App.Firebasewebapi));
+                            if (!string.IsNullOrEmpty(strvar))
+                            {
+                                await Navigation.PushModalAsync(new ConfetiPg(strvar, tmpUser2.Email, txtpassword.Text, App.Firebasewebapi));
+                            }
+                            else
+                            {
+                                await DisplayAlert("Alert", "Account couldn't be created. Try again.", "OK");
+                            }
 
                         }
                         else
@@ -166,9 +173,9 @@ namespace alroNex.Views
                     ShowMsg("Please fill out all the fields", "Error");
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                await DisplayAlert("Error", viewModel.Error, "OK");
+                await DisplayAlert("Error", ex.Message, "OK");
             }
         }
 
@@ -287,8 +294,8 @@ namespace alroNex.Views
                 LicInUse = str.LicInUse,
                 Link = str.Link,
                 Param1 = str.Param1,
-                Param2 = str.Param1,
-                Param3 = str.Param1,
+                Param2 = str.Param2,
+                Param3 = str.Param3,
                 Status = str.Status,
                 OpeningHr = str.OpeningHr
             };
@@ -313,8 +320,8 @@ namespace alroNex.Views
                 LicInUse = str.LicInUse,
                 Link = str.Link,
                 Param1 = str.Param1,
-                Param2 = str.Param1,
-                Param3 = str.Param1,
+                Param2 = str.Param2,
+                Param3 = str.Param3,
                 Status = str.Status,
                 OpeningHr = str.OpeningHr
             };
@@ -488,7 +495,7 @@ namespace alroNex.Views
                     }
                     else
                     {
-                        txtPhone.Text = viewModel.GetRandomCode2(txtActCode.Text.ToLower(), tmpStore.MainTableName);
+                        txtPhone.Text = viewModel.GetRandomCode2(txtActCode.Text.ToLower(), tmpStore2.MainTableName);
                         if (!string.IsNullOrWhiteSpace(txtActCode.Text) && !string.IsNullOrWhiteSpace(txtPhone.Text))
                         {
                             popusignup.Show(false);
@@ -517,6 +524,7 @@ namespace alroNex.Views
             catch (Exception)
             {
                 ShowMsg("Error, Try again.", "Message");
+                btnSkip.IsEnabled = true;
             }
         }
     }

@@ -622,7 +622,7 @@ namespace alroNex.Views
             // starts at 50. The region height is fixed at 150 and each value is truncated to an
             // int.
             r = new System.Drawing.Rectangle((int)((windowWidth - scanWidth) / 2), (int)height ,
-                (int)windowWidth,
+                (int)scanWidth,
                 150);
             barcodeReader.AutoFocusRegionOfInterest = r;
 

@@ -323,7 +323,7 @@ namespace alroNex.Views
             try
             {
               
-                    popupimage.Source = UpdatedStatingPage.QRImagelink;
+                    popupimage.Source = imagemain.Source;
                     popuplayoutBalanceTransServices.IsOpen = true;
                 
                 

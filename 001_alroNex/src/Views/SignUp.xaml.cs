@@ -173,11 +173,11 @@ namespace alroNex.Views
                   fname = firstname.Substring(0, firstname.IndexOf(" "));
                   lname = firstname.Substring(firstname.IndexOf(" "), j).TrimStart();
                   lastname = "_" + fname + "," + lname;
-                  // The check only passes when lname still has a space. The name is then cut at
-                  // the first space, so "_Ana,Maria Lopez" becomes "_Ana,Maria".
+                  // The check only passes when lname still has a space. The name is kept whole, so
+                  // "_Ana,Maria Lopez" stays "_Ana,Maria Lopez".
                   if (lastname.LastIndexOf(" ") > 0)
                   {
-                    tmpUser.FullName = lastname.Substring(0, lastname.IndexOf(" "));
+                    tmpUser.FullName = lastname;
                   }
                   else
                   {
@@ -216,7 +216,7 @@ namespace alroNex.Views
               }
               else
               {
-                CreateNewCustAssignedCustNumber(tmpUser.Phone);
+                await CreateNewCustAssignedCustNumber(tmpUser.Phone);
 
               }
             }
@@ -241,8 +241,7 @@ namespace alroNex.Views
           ShowMsg("Please enter phone number", "Error");
 
         }
-        // Runs after every branch, including right after the creation methods start. Those are
-        // async void, so the progress bar is reset before creation finishes.
+        // Runs after every branch, including after the awaited creation method finishes.
         viewModel.ShowProgressBar(true, false);
       }
       catch (Exception ex)
@@ -291,15 +290,16 @@ namespace alroNex.Views
                 {
                   String fname = "";
                   String lname = "";
-                  // Same split as in Activate. Here the input is always first and last name joined
-                  // by a space, so the branch for a name with no space can't be reached.
-                  int j = firstname.Length - firstname.IndexOf(" ");
-                  fname = firstname.Substring(0, firstname.IndexOf(" "));
-                  lname = firstname.Substring(firstname.IndexOf(" "), j).TrimStart();
+                  // Here the input is always first and last name joined by a space, so the branch for
+                  // a name with no space can't be reached. The split is at the end of the first
+                  // name, so a first or last name holding a space is kept whole.
+                  int j = firstname.Length - txtFirstName.Text.Trim().Length;
+                  fname = txtFirstName.Text.Trim();
+                  lname = firstname.Substring(fname.Length, j).TrimStart();
                   lastname = "_" + fname + "," + lname;
                   if (lastname.LastIndexOf(" ") > 0)
                   {
-                    tmpUser2.FullName = lastname.Substring(0, lastname.IndexOf(" "));
+                    tmpUser2.FullName = lastname;
                   }
                   else
                   {
@@ -345,7 +345,7 @@ namespace alroNex.Views
               // GetCustIdFromURL is expected to fill CustIdFromURL, which becomes the new
               // shopper's barcode (RowKey).
               viewModel.GetCustIdFromURL(storeblanknum);
-              CreateNewCustAssignedCustNumber2(viewModel.CustIdFromURL);
+              await CreateNewCustAssignedCustNumber2(viewModel.CustIdFromURL);
 
               }
             }
@@ -453,7 +453,7 @@ namespace alroNex.Views
     /// If there is a points bonus, add the points to the new customer account.
     /// </summary>
     /// <param name="barcode"></param>
-    private async void CreateNewCustAssignedCustNumber(string barcode)
+    private async Task CreateNewCustAssignedCustNumber(string barcode)
     {
       //PartitionKey =storeid
       tmpUser.AltCode = "na";
@@ -545,7 +545,7 @@ namespace alroNex.Views
     /// If there is promotional points offer, give the points to the new shopper and assigne it that store at the moment of creation of the shopper account.
     /// </summary>
     /// <param name="barcode"></param>
-    private async void CreateNewCustAssignedCustNumber2(string barcode)
+    private async Task CreateNewCustAssignedCustNumber2(string barcode)
     {
 
       try
@@ -686,10 +686,10 @@ namespace alroNex.Views
           ShowMsg("Please fill out all the fields", "Error");
         }
       }
-      catch (Exception)
+      catch (Exception ex)
       {
-        // Any exception shows viewModel.Error, not the exception's own message.
-        await DisplayAlert("Error", viewModel.Error, "OK");
+        // Any exception shows its own message.
+        await DisplayAlert("Error", ex.Message, "OK");
       }
     }
 
