@@ -40,10 +40,13 @@ namespace alroNex.Tests
             Assert.Empty(s.Errors);
         }
 
-        [Fact]
-        public void PriceCheckOfAnUnknownCodeShowsTheMessage()
+        [Theory]
+        [InlineData("123456789012")]
+        [InlineData("12")]                // Code 128 shorter than its three-character prefixes
+        [InlineData("ABCDEFGHIJKLMNOPQ")] // Code 128 longer than the 13-character key
+        public void PriceCheckOfAnUnknownCodeShowsTheMessage(string code)
         {
-            var s = Scan("123456789012");
+            var s = Scan(code);
             Assert.Matches(@"--- popup popupsError ---\s+Ooop!\.\.\.Something went wrong\.", s.Text);
             Assert.Empty(s.Errors);
         }
@@ -68,7 +71,7 @@ namespace alroNex.Tests
 
         [Theory]
         [InlineData("0", "NotStarted,NotStarted,NotStarted")]
-        [InlineData("50", "NotStarted,NotStarted,NotStarted")] // below the first level no branch matches; the default stays
+        [InlineData("50", "InProgress,NotStarted,NotStarted")]
         [InlineData("250", "Completed,InProgress,NotStarted")]
         [InlineData("500", "Completed,Completed,InProgress")]
         public async Task LevelStepsFollowThePointBalance(string balance, string steps)

@@ -1,6 +1,8 @@
 using alroNex.Models;
 using alroNex.Services;
+using Azure.Data.Tables;
 using Xamarin.Essentials;
+using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using Xunit;
 
@@ -28,6 +30,21 @@ namespace alroNex.Tests
             s.Do("tap btnupdateprof");
             Assert.Contains("[Alert] Message: Customer updated [Ok]", s.Alerts);
             Assert.Equal("Shelbyville", Row(s, customer).City);
+            Assert.Empty(s.Errors);
+        }
+
+        [Fact]
+        public void ProfileOfACustomerWithoutANameShowsTheOtherFields()
+        {
+            var s = AppStart.Launch();
+            var customer = AppStart.NewCustomer(s);
+            var row = Row(s, customer);
+            row.FullName = null;
+            s.OnUi(() => DependencyService.Get<IStoreDataService>().GetCloudTable2("Tblcsthost").UpsertEntityAsync(row, TableUpdateMode.Replace)).Wait();
+            AppStart.SignIn(s, customer);
+            s.Do("tap btnProfile");
+            Assert.Contains("txtCityP = \"Springfield\"", s.Text);
+            Assert.Empty(s.Alerts);
             Assert.Empty(s.Errors);
         }
 

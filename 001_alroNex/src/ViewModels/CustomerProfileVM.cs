@@ -17,7 +17,7 @@ namespace alroNex.ViewModels
 
         /// <summary>
         /// The returned flag is never set, so this always returns false; the outcome is only
-        /// visible through RecoveryCust. Errors are swallowed.
+        /// visible through RecoveryCust. Errors are passed on to the caller.
         /// </summary>
         public bool VerifyUserbarcode(string storepk, string tblname)
         {
@@ -28,6 +28,7 @@ namespace alroNex.ViewModels
             }
             catch (Exception)
             {
+                throw;
             }
             return myresult;
         }
@@ -44,6 +45,7 @@ namespace alroNex.ViewModels
             }
             catch (Exception)
             {
+                throw;
             }
             return myresult;
         }

@@ -564,9 +564,9 @@ namespace alroNex.ViewModels
 
                                     await GetHeroImagesFromContainer(MainStore2.Param1, MainStore2.Param2);
                                     await GetAttachCustOff(MainStore2.Param1, MainStore2.Param2);
-                                    // Not awaited. Level progress may finish after this method
-                                    // returns, and its exceptions are not caught here.
-                                    BuildShopperLvlProgress();
+                                    // Awaited, so a failed level load reaches the catch below and
+                                    // the load reports it.
+                                    await BuildShopperLvlProgress();
                                     flag = true;
                                 }
                             }
@@ -1018,6 +1018,7 @@ namespace alroNex.ViewModels
             catch (Exception ex)
             {
                 Error = "Error. Try again";
+                ProgBarItemPrice = false;
             }
 
             return flag;
@@ -1041,8 +1042,8 @@ namespace alroNex.ViewModels
                     string storeid = "0" + App.CustId.Substring(2, 2);
                     price = await mainDataServ.GetItemPrice2("host901", upc, tblname, storeid);
                     ItemPrice2 = price;
-                    // ProgBarItemPrice is cleared only on success. After an exception the
-                    // indicator stays on, and Error is set.
+                    // ProgBarItemPrice is cleared here on success, and in the catch after an
+                    // exception, where Error is set.
                     ProgBarItemPrice = false;
 
                     if (!string.IsNullOrWhiteSpace(price.ItemName))
@@ -1065,6 +1066,7 @@ namespace alroNex.ViewModels
             catch (Exception ex)
             {
                 Error = "Error. Try again";
+                ProgBarItemPrice = false;
             }
 
             return flag;
@@ -1251,7 +1253,7 @@ namespace alroNex.ViewModels
                                 lvl.DeatilStepStatus = StepStatus.Completed;
                                 lvl.ProgressValue = 100;
                             }
-                            else if (i > 0 && (bal < shopconf[i].Points && bal >= shopconf[i - 1].Points))
+                            else if (bal < shopconf[i].Points && (i == 0 || bal >= shopconf[i - 1].Points))
                             {
                                 lvl.DeatilStepStatus = StepStatus.InProgress;
                                 lvl.ProgressValue = 50;
@@ -1321,13 +1323,13 @@ namespace alroNex.ViewModels
                         //ok - got the offer, now need to discern what type of offer it is?
                         var resdunt = "";
                         var desc = "";
-                        // FlagFree is checked before FlagDisc. An offer with both flags set takes
-                        // the first branch.
-                        if (attachoffer.FlagFree == 1)
+                        // Each flag alone is checked before both, as in GetMainOffers, so an
+                        // offer with both flags set takes the last branch.
+                        if (attachoffer.FlagFree == 1 && attachoffer.FlagDisc == 0)
                         {
-                            resdunt = attachoffer.ReedDiscountPoint.ToString() + "% off";
+                            resdunt = attachoffer.ReedFreePoint.ToString() + "pts free";
                         }
-                        else if (attachoffer.FlagDisc == 1)
+                        else if (attachoffer.FlagFree == 0 && attachoffer.FlagDisc == 1)
                         {
                             resdunt = attachoffer.ReedDiscValue;
                         }

@@ -49,7 +49,8 @@ namespace alroNex.Views
         protected override async void OnAppearing()
         {
             base.OnAppearing();
-            Setfields2(cst3);
+            if (cst3 != null)
+                Setfields2(cst3);
         }
         async void Setfields()
         {
@@ -73,7 +74,7 @@ namespace alroNex.Views
                 }
                 else if (cst.FullName=="na" || string.IsNullOrWhiteSpace(cst.FullName))
                 {
-                    txtLastNameP.Text = cst.FullName.Replace("_", "");
+                    txtLastNameP.Text = cst.FullName?.Replace("_", "");
                 }
                 txtEmailP.Text = cst.Email;
                 txtCityP.Text = cst.City;
@@ -101,9 +102,9 @@ namespace alroNex.Views
                             if (!string.IsNullOrWhiteSpace(x))
                             {
                                 if(Device.RuntimePlatform=="iOS")
-                                cbxProfMonth.SelectedItem = x;
+                                cbxProfMonth.SelectedItem = DateTime.Parse(x).ToString("MMMM");
                                 else
-                                    cbxProfMonth.SelectedValue = x;
+                                    cbxProfMonth.SelectedValue = DateTime.Parse(x).ToString("MMMM");
                             }
                             else
                             {
@@ -175,7 +176,7 @@ namespace alroNex.Views
                     }
                     else if (cst.FullName == "na" || string.IsNullOrWhiteSpace(cst.FullName))
                     {
-                        txtLastNameP.Text = cst.FullName.Replace("_", "");
+                        txtLastNameP.Text = cst.FullName?.Replace("_", "");
                     }
                     if (!string.IsNullOrWhiteSpace(cst.DOB) && cst.DOB != "1/1/1900 12:00:00 AM")
                     {
@@ -208,9 +209,9 @@ namespace alroNex.Views
                                 if (!string.IsNullOrWhiteSpace(x))
                                 {
                                     if (Device.RuntimePlatform == "iOS")
-                                        cbxProfMonth.SelectedItem = x;
+                                        cbxProfMonth.SelectedItem = DateTime.Parse(x).ToString("MMMM");
                                     else
-                                        cbxProfMonth.SelectedValue = x;
+                                        cbxProfMonth.SelectedValue = DateTime.Parse(x).ToString("MMMM");
                                 }
                                 else
                                 {
@@ -293,7 +294,7 @@ namespace alroNex.Views
                         }
                         else if (cst2.FullName == "na" || string.IsNullOrWhiteSpace(cst2.FullName))
                         {
-                            txtLastNameP.Text = cst2.FullName.Replace("_", "");
+                            txtLastNameP.Text = cst2.FullName?.Replace("_", "");
                         }
                         if (!string.IsNullOrWhiteSpace(cst2.DOB) && cst2.DOB != "1/1/1900 12:00:00 AM")
                         {
@@ -407,7 +408,7 @@ namespace alroNex.Views
                     }
                     else if (cst.FullName == "na" || string.IsNullOrWhiteSpace(cst.FullName))
                     {
-                        txtLastNameP.Text = cst.FullName.Replace("_", "");
+                        txtLastNameP.Text = cst.FullName?.Replace("_", "");
                     }
                     txtEmailP.Text = cst.Email;
                     txtCityP.Text = cst.City;
@@ -434,7 +435,7 @@ namespace alroNex.Views
                                 string x = GetMonthFromDOB(cst.DOB);
                                 if (!string.IsNullOrWhiteSpace(x))
                                 {
-                                    cbxProfMonth.SelectedValue = x;
+                                    cbxProfMonth.SelectedValue = DateTime.Parse(x).ToString("MMMM");
                                 }
                                 else
                                 {
@@ -510,7 +511,7 @@ namespace alroNex.Views
                     }
                     else if (cst2.FullName == "na" || string.IsNullOrWhiteSpace(cst2.FullName))
                     {
-                        txtLastNameP.Text = cst2.FullName.Replace("_", "");
+                        txtLastNameP.Text = cst2.FullName?.Replace("_", "");
                     }
                     txtEmailP.Text = cst2.Email;
                     txtCityP.Text = cst2.City;
@@ -537,7 +538,7 @@ namespace alroNex.Views
                                 string x = GetMonthFromDOB(cst2.DOB);
                                 if (!string.IsNullOrWhiteSpace(x))
                                 {
-                                    cbxProfMonth.SelectedValue = x;
+                                    cbxProfMonth.SelectedValue = DateTime.Parse(x).ToString("MMMM");
                                 }
                                 else
                                 {
@@ -907,18 +908,18 @@ namespace alroNex.Views
             {
                 if(!string.IsNullOrWhiteSpace(viewmodel.CustNoRecov) && !string.IsNullOrWhiteSpace(viewmodel.NameRecov) && viewmodel.CustNoRecov.Length == 10 && !string.IsNullOrWhiteSpace(viewmodel.EmailRecov) && viewmodel.EmailRecov.Length > 8 &&  viewmodel.EmailRecov.Contains("@"))
                 {
-                    viewmodel.VerifyUserbarcode(stor.PartitionKey, stor.MainTableName);
-                    if (viewmodel.RecoveryCust != null)
+                    viewmodel.VerifyUserbarcod2e(stor2.PartitionKey, stor2.MainTableName);
+                    if (viewmodel.RecoveryCust2 != null)
                     {
-                        if(!string.IsNullOrEmpty(viewmodel.RecoveryCust.RowKey))
+                        if(!string.IsNullOrEmpty(viewmodel.RecoveryCust2.RowKey))
                         {
-                            if (DataHelper.GetFirstName(viewmodel.RecoveryCust.FullName).ToLower() == viewmodel.NameRecov.ToLower())
+                            if (DataHelper.GetFirstName(viewmodel.RecoveryCust2.FullName).ToLower() == viewmodel.NameRecov.ToLower())
                             {
-                                string mymsg = "Hi " + viewmodel.RecoveryCust.FullName + "! We found your profile. Would you like to proceed with the recovery?";
+                                string mymsg = "Hi " + viewmodel.RecoveryCust2.FullName + "! We found your profile. Would you like to proceed with the recovery?";
                                 if (await DisplayAlert("Question?", mymsg, "Yes", "No"))
                                 {
-                                    viewmodel.RecoveryCust.Email = viewmodel.EmailRecov;
-                                    bool rt = await SetfieldsRecov(viewmodel.RecoveryCust);
+                                    bool rt = await SetfieldsRecov2(viewmodel.RecoveryCust2);
+                                    txtEmailP.Text = viewmodel.EmailRecov;
                                     if (rt)
                                     {
                                         Update();
@@ -1013,6 +1014,11 @@ namespace alroNex.Views
                                 if (rt)
                                 {
                                     await DisplayAlert("Account Deletion", "Account removed.", "OK");
+                                    Application.Current.MainPage = new SigningPg();
+                                }
+                                else
+                                {
+                                    await DisplayAlert("Account Deletion", "Account removed. The store could not be notified of the reason.", "OK");
                                     Application.Current.MainPage = new SigningPg();
                                 }
                             }

@@ -32,12 +32,16 @@ namespace alroNex.Views
         public static readonly BindableProperty CurrentLevelProperty =
            BindableProperty.Create(propertyName: nameof(CurrentLevel), returnType: typeof(string), declaringType: typeof(CustomerLevelProgress), defaultValue: nameof(CurrentLevel), propertyChanged: OnCurrentLevelChanged);
 
-        public string CurrentLevel { get; set; }
+        public string CurrentLevel
+        {
+            get { return (string)GetValue(CurrentLevelProperty); }
+            set { SetValue(CurrentLevelProperty, value); }
+        }
 
         private static void OnCurrentLevelChanged(BindableObject bindable, object oldValue, object newValue)
         {
             var view = (CustomerLevelProgress)bindable;
-            view.UpdateProgress();
+            view.UpdateLevels();
         }
 
         private void UpdateLevels()

@@ -205,8 +205,8 @@ namespace alroNex.Views
             
             refreshOnBtn.IsVisible = false;
             refreshOnBtn.IsEnabled = false;
-            // Set again after line 168, so policyView always ends up visible whatever cStat is.
-            policyView.IsVisible = true;
+            // Set again from cStat, as at the top.
+            policyView.IsVisible = cStat;
 
             errorMessageOnWifiAccess.IsEnabled = false;
             errorLayOut.IsEnabled = false;

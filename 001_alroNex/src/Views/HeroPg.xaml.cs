@@ -176,6 +176,8 @@ namespace alroNex.Views
                 // run later and are not caught by the surrounding try block.
                 scanner.OnScanResult += (result) =>
                 {
+                    // One result is enough: the camera would report the same label again while the page closes.
+                    scanner.IsScanning = false;
 
                     // The scan result may not arrive on the UI thread. Page navigation and popups
                     // must run on the main thread, so the whole handling is marshalled there.
@@ -252,7 +254,7 @@ namespace alroNex.Views
                             {
                                 // Codes with these prefixes are passed through unchanged, without
                                 // the check-digit drop or padding used below.
-                                if (result.Text.Substring(0, 3) == "729" || result.Text.Substring(0, 3) == "471")
+                                if (result.Text.StartsWith("729") || result.Text.StartsWith("471"))
                                 {
                                     barCode = result.Text;
                                 }
@@ -260,9 +262,9 @@ namespace alroNex.Views
                                 {
                                     string barCode3 = result.Text;
                                     barCode3 = barCode3.Substring(0, barCode3.Length - 1);
-                                    // The padding count is 13 minus the trimmed length, so the
-                                    // text must trim to 13 characters or fewer.
-                                    barCode = new string('0', 13 - barCode3.Length) + barCode3;
+                                    // Zeros pad the trimmed text to 13 characters; a longer text
+                                    // gets none.
+                                    barCode = new string('0', Math.Max(0, 13 - barCode3.Length)) + barCode3;
                                 }
 
                             }
@@ -364,6 +366,7 @@ namespace alroNex.Views
 
                 scanner.OnScanResult += (result) =>
                 {
+                    scanner.IsScanning = false;
 
                     Xamarin.Forms.Device.BeginInvokeOnMainThread(async () =>
                     {
@@ -420,7 +423,7 @@ namespace alroNex.Views
                                 // zero-padded to 13, with no prefix passthrough.
                                 string barCode3 = result.Text;
                                 barCode3 = barCode3.Substring(0, barCode3.Length - 1);
-                                barCode = new string('0', 13 - barCode3.Length) + barCode3;
+                                barCode = new string('0', Math.Max(0, 13 - barCode3.Length)) + barCode3;
 
                             }
 
