@@ -64,12 +64,13 @@ namespace alroNex.ViewModels
 
                     //get store pharmacy
                     await GetStoreContactPharmacy(stor.GradientSecondColor);
+                    myresult = true;
                 }
             }
             catch (Exception)
             {
-                // Any failure is swallowed here, and myresult is never set true, so callers always
-                // get false even when loading succeeds.
+                // Any failure is swallowed here, and the result stays false; it is true only when
+                // the store list was loaded.
                 myresult = false;
             }
             return myresult;

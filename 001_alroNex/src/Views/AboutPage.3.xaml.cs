@@ -28,9 +28,14 @@ namespace alroNex.Views
                 // The address comes from the button's bound "Address" value, so it is only as good
                 // as the item data.
                 var latlong =  await Geocoding.GetLocationsAsync(address);
-                // An address that geocodes to nothing gives null here, and reading its coordinates
-                // below throws, which the catch logs.
+                // An address that geocodes to nothing gives null here, and the user is told the
+                // map cannot be opened.
                 Location location = latlong.FirstOrDefault();
+                if (location == null)
+                {
+                    Utilities.DisplayToast.DisplayToastMessage("Unable to open Map.");
+                    return;
+                }
                   // The map pin always carries this fixed name whichever location was tapped, and
                   // NavigationMode.None opens the place without starting turn-by-turn directions.
                   var options = new MapLaunchOptions {Name = "Harbor Depot", NavigationMode = NavigationMode.None};
@@ -64,9 +69,8 @@ namespace alroNex.Views
             try
             {
 
-                 // A null "Hours" binding makes the Contains calls below throw, so the catch logs
-                 // it and no toast is shown.
-                 string strstatus = ((Syncfusion.XForms.Buttons.SfButton)sender).CommandParameter as string;
+                 // A null "Hours" binding counts as empty text, so the default hours are shown.
+                 string strstatus = ((Syncfusion.XForms.Buttons.SfButton)sender).CommandParameter as string ?? "";
 
                     // Only text naming "Weekdays", "Mon" or "Sat" counts as real hours, and
                     // anything else falls back to the fixed default hours below.

@@ -106,12 +106,12 @@ namespace alroNex.Views
                     {
                         try
                         {
-                            // Failures from the dialer are swallowed, so the user sees no message
-                            // if the call cannot start.
+                            // A dialer that cannot start the call shows the call error.
                             PhoneDialer.Open(phoneNumber);
                         }
                         catch (Exception ex)
                         {
+                            await DisplayAlert("Error", "Unable to make the call.", "OK");
                         }
                     }
                 }

@@ -370,6 +370,11 @@ namespace alroNex.Views
 
         private async void popupbarchecklist_Closed(object sender, EventArgs e)
         {
+            // Closing the popup alone leaves the list as it is; only a confirmed delete
+            // (btnDelOrder_Clicked) calls this with its own sender.
+            if (sender == popupbarchecklist)
+                return;
+
             CrossFirebasePushNotification.Current.Unsubscribe(GlobalLists.ListToleave);
 
             string email = GlobalLists.emailaddress?.Replace("'", "''");
@@ -386,6 +391,8 @@ namespace alroNex.Views
             checklistlayout.IsVisible = true;
 
             bool? result = await popupbarchecklist.ShowResultAsync();
+            if (result == true)
+                popupbarchecklist_Closed(sender, e);
         }
 #endif
     }

@@ -18,7 +18,7 @@ namespace alroNex.Views
             InitializeComponent();
         }
 
-        private void btnDelOrder_Clicked(object sender, EventArgs e)
+        private async void btnDelOrder_Clicked(object sender, EventArgs e)
         {
             // The page serves two view models. Any binding context other than OrderListViewModel
             // is treated as HomeAddWorkspaceViewModel.
@@ -60,14 +60,16 @@ namespace alroNex.Views
                     });
                     ResOrder_ListMain.ItemCount = "0";
                     ResOrder_ListMain.InitDatasetListMainOrder();
+                    var delOrders = ResOrder_ListMain.listOrders.ToList();
                     ResOrder_ListMain.listOrders.Clear();
 
                     // The cloud calls run on a thread-pool continuation after 50 ms. The click
-                    // handler returns without waiting for them.
+                    // handler returns without waiting for them; they upload the copy of the items
+                    // marked deleted, taken before listOrders was emptied.
                     Task.Delay(50).ContinueWith(_ =>
                     {
                         AzureManager.AzureInstance.DelDBListDetail(ResOrder_ListMain.selectedOrderList);
-                        AzureManager.AzureInstance.AddBatchItems(ResOrder_ListMain.listOrders);
+                        AzureManager.AzureInstance.AddBatchItems(delOrders);
                         // The detail name has the form "<binary timestamp>-sheet0-<nickname>",
                         // built from the same timestamp as the item row keys.
                         AzureManager.AzureInstance.AddItemListDetail(ResOrder_ListMain.SelectedShopList2.DateAndTime3.Value.ToBinary().ToString() + "-sheet0-" + ResOrder_ListMain.SelectedShopList2.ListNickName);
@@ -81,12 +83,12 @@ namespace alroNex.Views
                 // "No items to display" is the placeholder row that this page adds once a list is
                 // emptied.
                 var lstOrder2 = lstorder.Where(a => a.Item == "No items to display").ToList();
-                if(lstOrder2.Count > 0 || lstOrder2 != null)
+                if(lstOrder2.Count > 0)
                 {
                     lstorder.Clear();
                     var tsOrdeRes = AzureManager.AzureInstance.DeleteItemByID(ResOrder_ListMain.SelectedOrderList.OCartId.ToString(), "Order_List", ResOrder_ListMain.SelectedOrderList.OUserEmail, ResOrder_ListMain.SelectedOrderList.OShareLst, ResOrder_ListMain.SelectedOrderList.ListNickName);
-                    // Reading Result blocks the calling thread until the delete request completes.
-                    if (tsOrdeRes.Result.OCartStatus == OrderStatus.Deleted)
+                    // The delete request is awaited, so the UI thread is not blocked while it runs.
+                    if ((await tsOrdeRes).OCartStatus == OrderStatus.Deleted)
                     {
                         List<OrderItems> limstOrder = new List<OrderItems>();
                         if (limstOrder.Count == 0)
@@ -100,7 +102,6 @@ namespace alroNex.Views
                     var SharedCheck = ResOrder_ListMain.ListCheckItems.Where(a => a.OShareLstItemfromUser != true).ToList();
                     if (SharedCheck.Count <= 0)
                     {
-                        ResOrder_ListMain.ListCheckItems.Clear();
                         ResOrder_ListMain.listOrders.Clear();
 
                         foreach (var check in ResOrder_ListMain.ListCheckItems)
@@ -114,12 +115,14 @@ namespace alroNex.Views
                                 ResOrder_ListMain.listOrders.Add(check);
                             }
                         }
+                        ResOrder_ListMain.ListCheckItems.Clear();
                         // The placeholder keeps the locked state visible in the list.
                         ResOrder_ListMain.ListCheckItems.Add(new OrderItems { Item = "Shared order. No more changes allowed", OCheckStatus = false, rOCartStatus = OrderStatus.Deleted, UPC = "Shared order. No more changes allowed" });
 
+                        var delOrders = ResOrder_ListMain.listOrders.ToList();
                         Task.Delay(50).ContinueWith(_ =>
                         {
-                            AzureManager.AzureInstance.AddBatchItems(ResOrder_ListMain.listOrders);
+                            AzureManager.AzureInstance.AddBatchItems(delOrders);
                         });
 
                         ResOrder_ListMain.listOrders1.Clear();
@@ -143,6 +146,7 @@ namespace alroNex.Views
                         a.RowKey = ResOrder_ListMain.SelectedOrderList.OCartId.ToString(); 
                         a.OCartStatus = OrderStatus.Deleted;
                     });
+                    // Both continuations run on the UI thread, which owns the bound collections.
                     Task.Delay(50).ContinueWith(_ =>
                     {
                         ResOrder_ListMain.DeleteAtOrderListView();
@@ -157,17 +161,17 @@ namespace alroNex.Views
                             AzureManager.AzureInstance.Add1Item(ResOrder_ListMain.SelectedOrderList);
                             ResOrder_ListMain.IsDel2 = 0;
                             return;
-                        });
-                        // This check runs without waiting for the batch continuation above, so
-                        // ListCheckItems may or may not be cleared yet. The placeholder is added
-                        // only when it is already empty.
+                        }, TaskScheduler.FromCurrentSynchronizationContext());
+                        // This check runs before the batch continuation above, so ListCheckItems
+                        // is not cleared yet. The placeholder is added only when it is already
+                        // empty.
                         if (ResOrder_ListMain.ListCheckItems.Count() < 1)
                         {
                             ResOrder_ListMain.ListCheckItems.Add(new OrderItems { Item = "No items to display", OCheckStatus = false, rOCartStatus = OrderStatus.Deleted, UPC = "No items to display" });
                             ResOrder_ListMain.ListCheckItemsColl = ResOrder_ListMain.ListCheckItems;
                             ResOrder_ListMain.Message = "Passed";
                         }
-                    });
+                    }, TaskScheduler.FromCurrentSynchronizationContext());
                 }
              }
         }

@@ -52,7 +52,7 @@ namespace alroNex.Views
                 var user = await RetrieveUsernameAsync();
                 var password = await RetrievePasswordAsync();
 
-                if (!string.IsNullOrEmpty(user) && !string.IsNullOrEmpty(user))
+                if (!string.IsNullOrEmpty(user) && !string.IsNullOrEmpty(password))
                 {
 
                     txtemail.Text = user;

@@ -10,8 +10,8 @@ namespace alroNex.Views
     public partial class WeeklyAdPg : ContentPage
     {
         /// <summary>
-        /// Stays empty with the parameterless constructor; the stored link is never read by the
-        /// click handler.
+        /// Stays empty with the parameterless constructor, and the click handler then opens the
+        /// fixed flyer address.
         /// </summary>
         string mylink = "";
         public WeeklyAdPg()
@@ -33,8 +33,8 @@ namespace alroNex.Views
             {
        
                 // Opens the flyer outside the app in the platform's preferred browser; the fixed
-                // address ignores mylink.
-                await Browser.OpenAsync("https://storage.shop.example/weeklysale/weekly-ad.pdf?sig=YOUR_SAS_SIGNATURE", BrowserLaunchMode.SystemPreferred);
+                // address is used when no link was given.
+                await Browser.OpenAsync(string.IsNullOrEmpty(mylink) ? "https://storage.shop.example/weeklysale/weekly-ad.pdf?sig=YOUR_SAS_SIGNATURE" : mylink, BrowserLaunchMode.SystemPreferred);
             }
             catch (Exception err)
             {
