@@ -1,11 +1,21 @@
+using System.Collections.Generic;
+using Azure;
+using Azure.Data.Tables;
+
 namespace alroNex.Models
 {
+    /// <summary>
+    /// Saved store settings.
+    /// </summary>
     public class StoreSett
     {
-        public bool ContactInfo { get; set; }
-        public bool NameLastname { get; set; }
-        public bool Email { get; set; }
-        public bool Birthday { get; set; }
-        public bool StoreStamp { get; set; }
+        public List<StoreSrlz> StoreSt { get; set; }
+        /// <summary>
+        /// StoreSt starts empty, never null, when constructed.
+        /// </summary>
+        public StoreSett()
+        {
+            StoreSt = new List<StoreSrlz>();
+        }
     }
 }

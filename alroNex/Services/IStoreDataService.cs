@@ -1,58 +1,74 @@
-using System.Collections.Generic;
-using System.Collections.ObjectModel;
+using Azure.Data.Tables;
 using alroNex.Models;
+using System.Collections.ObjectModel;
 using System.Threading.Tasks;
-using System;
+using System.Net.Http;
+using System.Security.Cryptography;
 
 namespace alroNex.Services
 {
     public interface IStoreDataService
     {
-        bool VerifyStoreId(string storeid);
-        bool VerifyStoreId(string storeid, out StoreLyt storedata);
-        bool VerifyStoreId2(string storeid);
-        bool VerifyStoreId2(string storeid, out StoreLyt2 storedata);
-        Task UpdateUser(CustLoyalty usr, Guid userid, string tblname);
-        Task UpdateUser(CustLoyalty2 usr, Guid userid, string tblname);
-        bool VerifyUserPhone(string storepk, string phonenumber, out string rwk, string tblname);
-        bool VerifyUserPhone2(string storepk, string phonenumber, out string rwk, string tblname);
-        bool VerifyCustomer2(string phonenumber, out CustLoyalty2 existingCust, string tblname);
-        bool VerifyUserBarcode(string storepk, string barcode, out CustLoyalty rwk, string tblname);
-        /////////////Firebase sign in/////////////
-        Task<string> IsEmailRegisteredInFirebase(string myemail, string password, string webapi);
-        bool VerifyUserBarcode2(string storepk, string barcode, out CustLoyalty2 rwk, string tblname);
-        Task<bool> CustStampUpdate(string storeid, string custpk, int amt, bool optin, Guid currentuser, string tblname);
-        Task<bool> CustStampUpdate2(string storeid, string custpk, int amt, bool optin, Guid currentuser, string tblname);
-        Task<bool> SaveCustStamp(CustStamp custext);
-        Task<bool> SaveCustStamp2(CustStamp2 custext);
-        Task<List<CustStamp>> GetCustStamp(string partitionKey, string tblname);
-        Task<List<CustStamp2>> GetCustStamp2(string partitionKey);
-        string GetRandomCode(string storeidpk, string tblname);
-        string GetRandomCode2(string storeidpk, string tblname);
-        StoreLyt GetStoreData(string storepk);
-        StoreLyt2 GetStoreData2(string storepk);
-        Task<bool> SaveUser(CustLoyalty myUser, string myflag, string tblname);
-        Task<bool> SaveUser2(CustLoyalty2 myUser, string myflag, string tblname);
-        Task<bool> GetUserOptin(string partitionkey, string rowkey, out bool isoptin, out CustLoyalty custsett, string tblname);
-        Task<bool> GetUserOptin2(string partitionkey, string rowkey, out bool isoptin, out CustLoyalty2 custsett, string tblname);
-        Task<bool> SaveCustCancellation(CustomerCancellation custcancel, string tblname);
-        Task<bool> SaveCustCancellation2(CustomerCancellation2 custcancel, string tblname);
-        Task<bool> SendGroupEmail(string toemail, string fromemail, string subj, string msg, string auth);
-        Task<bool> SendEmail(string to, string subj, string msg, string storename);
-        Task<bool> SendEmailCancellation(string to, string subj, string msg, string fromemail, string storename, string cust);
-        bool SerializeJsonStore(StoreSett storesetting);
-        bool SerializeJsonUser(UserSett usersetting);
-        Task<List<StoreLyt>> GetAllStores();
+        /// <summary>
+        /// Exposes the raw Azure table client, letting callers work outside the typed methods
+        /// below.
+        /// </summary>
+        TableClient GetCloudTable2(string tblname);
         Task<ObservableCollection<StoreLyt2>> GetAllStores2();
-        Task<List<StoreLyt>> GetAllStores(int storegroupid);
-        Task<ObservableCollection<StoreLyt2>> GetAllStores2(int storegroupid);
-        Task<bool> PublishMsgToStoreInfo(string storefrontparam, string param, string storepk, string phone, int amtEarned, int amtRedeemed, string exparam);
-        Task<CustLoyaltyRow> GetUserSqlAfterSignUp(string partitionkey, string rowkey);
-        Task<CustLoyalty2> GetCustInfo(string partitionkey, string rowkey, string custrowkey);
+        Task<ObservableCollection<StoreLyt2>> GetAllStores2(int groupid);
+
+        /// <summary>
+        /// Most lookups take the table name from the caller, so one contract serves several tables.
+        /// </summary>
+        Task<ObservableCollection<OfferBaseAz2>> GetOfferData2(string storepk, string tblname);
+        StoreLyt2 GetStoreData2(string storepk);
+        bool VerifyStoreId2(string storeid);
+        /// <summary>
+        /// The out overload hands back the matched store, so callers avoid a second lookup.
+        /// </summary>
+        bool VerifyStoreId2(string storeid, out StoreLyt2 storedata);
+        bool VerifyUserId2(string storepk, string userid, string tblname);
+        bool VerifyUserPhone2(string storepk, string phonenumber, out string rowkey, string tblname);
+        bool VerifyCustomer2(string phonenumber, out CustLoyalty2 existingCust, string tblname);
+        /// <summary>
+        /// This overload reports a match through the bool, while the overload below returns the
+        /// customer directly.
+        /// </summary>
+        bool VerifyUserBarcode2(string storepk, string barcode, out CustLoyalty2 prmcst, string tblname);
+        CustLoyalty2 VerifyUserBarcode2(string storepk, string barcode, string tblname);
+        Task<bool> SaveUser2(CustLoyalty2 myUser, string myflag, string tblname);
+        Task<bool> ClipCustCp(Clipcp myUser);
+        Task<string> GetCustClippedCoupons(CustLoyalty2 custid);
+        Task<string> GetClippingStatus(CustLoyalty2 custid);
+        Task<bool> SaveShopList2(ShopList2 lst, string tblname);
+        Task<bool> DeleteShopList2(ShopList2 lst, string tblname);
+        Task<ObservableCollection<ShopList2>> GetCustShopList2(string custid, string tblname);
+        string GetRandomCode2(string storeidpk, string tblname);
+        Task<CustLoyalty2> GetUser2(string pk, string rk, string tblname);
+        Task<ItemAz2> GetItemPrice2(string pk, string upc, string tblname);
+        /// <summary>
+        /// Adds a tg argument to the plain price lookup.
+        /// </summary>
+        Task<ItemAz2> GetItemPrice2(string pk, string upc, string tblname, string tg);
+        Task<bool> SaveDeviceInfo2(DeviceData2 mydevice, string tblname);
+        Task<bool> SaveNotif2(string storeid, string custid, string status, string devicetbl);
+        Task<DeviceData2> VerifyDeviceStatus2(string storeid, string custid, string tbl);
+        bool GetTargetedCustOffer2(string storepk, string offerid, out OfferBaseAz2 offer, string tblname);
+        string GetCustIdFromURL(string storeNo);
         Task<bool> SignUpFirebaseUser(string email, string password, string custNo, string webapi);
         Task<bool> VerifyFirebaseUser(string email, string password, string webapi);
-        Task<bool> RemoveAcc(string webapi, CustLoyalty2 custadmin, string FirebaseToken);
-        string GetCustIdFromURL(string storeNo);
-
+        /// <summary>
+        /// Get all shopper user level config from azure
+        /// </summary>
+        Task<ObservableCollection<ShopperConf>> GetShopLevelConf();
+        Task<string> IsEmailRegisteredInFirebase(string email, string password, string webapi);
+        /// <summary>
+        /// Remove shopper firebase and azure data
+        /// </summary>
+        Task<bool> RemoveAcc(string webapi, CustLoyalty2 user);
+        /// <summary>
+        /// Remove shopper firebase and azure data
+        /// </summary>
+        Task<bool> RemoveAcc(string webapi, CustLoyalty2 user, string token);
     }
 }
