@@ -286,8 +286,8 @@ namespace alroNex.Services
             bool verify = false;
             try
             {
-                Azure.Pageable<StoreLyt2> event_id = GetCloudTable2(azStore).Query<StoreLyt2>(x => x.PartitionKey == storeid);
-                if(event_id != null && event_id.Count() > 0)
+                Azure.Pageable<StoreLyt2> matches = GetCloudTable2(azStore).Query<StoreLyt2>(x => x.PartitionKey == storeid);
+                if(matches != null && matches.Count() > 0)
                 {
                     verify = true;
                 }
@@ -333,10 +333,10 @@ namespace alroNex.Services
             bool verify = false;
             try
             {
-                Azure.Pageable<StoreLyt2> event_id = GetCloudTable2(azStore).Query<StoreLyt2>(x => x.PartitionKey == storeid);
-                if (event_id != null && event_id.Count() > 0)
+                Azure.Pageable<StoreLyt2> matches = GetCloudTable2(azStore).Query<StoreLyt2>(x => x.PartitionKey == storeid);
+                if (matches != null && matches.Count() > 0)
                 {
-                    storedata = event_id.FirstOrDefault();
+                    storedata = matches.FirstOrDefault();
                     System.Console.WriteLine(storedata.StoreName);
                     verify = true;
                 }
@@ -371,8 +371,8 @@ namespace alroNex.Services
             bool verify = false;
             try
             {
-                Azure.Pageable<CustLoyalty2> event_id = GetCloudTable2(tblname).Query<CustLoyalty2>(x => x.PartitionKey == storepk && x.RowKey == userid);
-                if (event_id != null && event_id.Count() > 0)
+                Azure.Pageable<CustLoyalty2> matches = GetCloudTable2(tblname).Query<CustLoyalty2>(x => x.PartitionKey == storepk && x.RowKey == userid);
+                if (matches != null && matches.Count() > 0)
                 {
                     verify = true;
                 }
@@ -411,10 +411,10 @@ namespace alroNex.Services
             bool verify = false;
             try
             {
-                Azure.Pageable<CustLoyaltyLookUp2> event_id = GetCloudTable2(tblname).Query<CustLoyaltyLookUp2>(x => x.PartitionKey == storepk && x.RowKey == phonenumber);
-                if (event_id != null && event_id.Count() > 0)
+                Azure.Pageable<CustLoyaltyLookUp2> matches = GetCloudTable2(tblname).Query<CustLoyaltyLookUp2>(x => x.PartitionKey == storepk && x.RowKey == phonenumber);
+                if (matches != null && matches.Count() > 0)
                 {
-                    CustLoyaltyLookUp2 phone = event_id.FirstOrDefault();
+                    CustLoyaltyLookUp2 phone = matches.FirstOrDefault();
                     rowkey = phone.RowKey;
                     verify = true;
                 }
@@ -478,10 +478,10 @@ namespace alroNex.Services
                 {
                     code = barcode;
                 }
-                Azure.Pageable<CustLoyalty2> event_id = GetCloudTable2(tblname).Query<CustLoyalty2>(x => x.PartitionKey == storepk && x.RowKey == code);
-                if (event_id != null && event_id.Count() > 0)
+                Azure.Pageable<CustLoyalty2> matches = GetCloudTable2(tblname).Query<CustLoyalty2>(x => x.PartitionKey == storepk && x.RowKey == code);
+                if (matches != null && matches.Count() > 0)
                 {
-                    CustLoyalty2 cust = event_id.FirstOrDefault();
+                    CustLoyalty2 cust = matches.FirstOrDefault();
                     prmcst = cust;
                     verify = true;
                 }
@@ -514,10 +514,10 @@ namespace alroNex.Services
             CustLoyalty2 cust = new CustLoyalty2();
             try
             {
-                Azure.Pageable<CustLoyalty2> event_id = GetCloudTable2(tblname).Query<CustLoyalty2>(x => x.PartitionKey == storepk && x.RowKey == barcode);
-                if (event_id != null && event_id.Count() > 0)
+                Azure.Pageable<CustLoyalty2> matches = GetCloudTable2(tblname).Query<CustLoyalty2>(x => x.PartitionKey == storepk && x.RowKey == barcode);
+                if (matches != null && matches.Count() > 0)
                 {
-                    cust = event_id.FirstOrDefault();
+                    cust = matches.FirstOrDefault();
 
                 }
             }
@@ -970,10 +970,10 @@ namespace alroNex.Services
             StoreLyt2 verify = new StoreLyt2();
             try
             {
-                Azure.Pageable<StoreLyt2> event_id = GetCloudTable2(azStore).Query<StoreLyt2>(x => x.PartitionKey == storepk);
-                if (event_id != null && event_id.Count() > 0)
+                Azure.Pageable<StoreLyt2> matches = GetCloudTable2(azStore).Query<StoreLyt2>(x => x.PartitionKey == storepk);
+                if (matches != null && matches.Count() > 0)
                 {
-                    verify = event_id.FirstOrDefault();
+                    verify = matches.FirstOrDefault();
                 }
             }
             catch (Exception)
@@ -1083,10 +1083,10 @@ namespace alroNex.Services
             CustLoyalty2 cust = new CustLoyalty2();
             try
             {
-                Azure.Pageable<CustLoyalty2> event_id = GetCloudTable2(tblname).Query<CustLoyalty2>(x => x.PartitionKey == pk && x.RowKey == rk);
-                if (event_id != null && event_id.Count() > 0)
+                Azure.Pageable<CustLoyalty2> matches = GetCloudTable2(tblname).Query<CustLoyalty2>(x => x.PartitionKey == pk && x.RowKey == rk);
+                if (matches != null && matches.Count() > 0)
                 {
-                    cust = event_id.FirstOrDefault();
+                    cust = matches.FirstOrDefault();
                 }
             }
             catch (Exception)
@@ -1115,10 +1115,10 @@ namespace alroNex.Services
             ItemAz2 prd = new ItemAz2();
             try
             {
-                Azure.Pageable<ItemAz2> event_id = GetCloudTable2(tblname).Query<ItemAz2>(x => x.PartitionKey == pk && x.RowKey == upc);
-                if (event_id != null && event_id.Count() > 0)
+                Azure.Pageable<ItemAz2> matches = GetCloudTable2(tblname).Query<ItemAz2>(x => x.PartitionKey == pk && x.RowKey == upc);
+                if (matches != null && matches.Count() > 0)
                 {
-                    prd = event_id.FirstOrDefault();
+                    prd = matches.FirstOrDefault();
                 }
             }
             catch (Exception)
@@ -1415,10 +1415,10 @@ namespace alroNex.Services
             DeviceData2 dev = new DeviceData2();
             try
             {
-                    Azure.Pageable<DeviceData2> event_id = GetCloudTable2(tbl).Query<DeviceData2>(x => x.PartitionKey == storeid && x.RowKey == custid);
-                if (event_id != null && event_id.Count() > 0)
+                    Azure.Pageable<DeviceData2> matches = GetCloudTable2(tbl).Query<DeviceData2>(x => x.PartitionKey == storeid && x.RowKey == custid);
+                if (matches != null && matches.Count() > 0)
                 {
-                    dev = event_id.FirstOrDefault();
+                    dev = matches.FirstOrDefault();
                 }
             }
             catch (Exception)
@@ -1453,10 +1453,10 @@ namespace alroNex.Services
             offer = new OfferBaseAz2();
             try
             {
-                Azure.Pageable<OfferBaseAz2> event_id = GetCloudTable2(tblname).Query<OfferBaseAz2>(x => x.PartitionKey == storepk && x.RowKey == offerid);
-                if (event_id != null && event_id.Count() > 0)
+                Azure.Pageable<OfferBaseAz2> matches = GetCloudTable2(tblname).Query<OfferBaseAz2>(x => x.PartitionKey == storepk && x.RowKey == offerid);
+                if (matches != null && matches.Count() > 0)
                 {
-                    offer = event_id.FirstOrDefault();
+                    offer = matches.FirstOrDefault();
                     verify = true;
                 }
             }
