@@ -59,8 +59,7 @@ namespace alroNex.Services
         {
             CloudStorageAccount storageAccount = CloudStorageAccount.Parse(Cnn);
             CloudTableClient tableClient = storageAccount.CreateCloudTableClient(new TableClientConfiguration());
-            CloudTable cloudTable = tableClient.GetTableReference(tblname);
-            return cloudTable;
+            return tableClient.GetTableReference(tblname);
         }
 
         /// <summary>
@@ -69,11 +68,10 @@ namespace alroNex.Services
         /// </summary>
         static private Azure.Data.Tables.TableClient GetCloudTable2(string tblname)
         {
-            string storageAccountKey = Cnn2;
+            string sasToken = Cnn2;
             Uri serviceUri = new Uri("https://" + Name + ".table.core.windows.net/" + tblname);
-            var sasCredential = new Azure.AzureSasCredential(storageAccountKey);
-            var tableServiceClient = new Azure.Data.Tables.TableClient(serviceUri, sasCredential);
-            return tableServiceClient;
+            var sasCredential = new Azure.AzureSasCredential(sasToken);
+            return new Azure.Data.Tables.TableClient(serviceUri, sasCredential);
         }
 
         public static async Task<ObservableCollection<StoreLyt>> GetAllStores()
@@ -481,8 +479,7 @@ namespace alroNex.Services
                 Azure.Pageable<CustLoyalty2> matches = GetCloudTable2(tblname).Query<CustLoyalty2>(x => x.PartitionKey == storepk && x.RowKey == code);
                 if (matches != null && matches.Count() > 0)
                 {
-                    CustLoyalty2 cust = matches.FirstOrDefault();
-                    prmcst = cust;
+                    prmcst = matches.FirstOrDefault();
                     verify = true;
                 }
             }
@@ -1225,15 +1222,13 @@ namespace alroNex.Services
         /// </summary>
         static private async Task<Azure.Storage.Blobs.BlobContainerClient> GetBlobClt(string containerName)
         {
-            string storageAccountKey = Cnn2;
+            string sasToken = Cnn2;
             string accountName = Name;
             string endPointSuffix = "core.windows.net";
-            string connectionString = "https://" + accountName + ".blob." + endPointSuffix;
+            string blobEndpoint = "https://" + accountName + ".blob." + endPointSuffix;
 
-            Uri accountUri = new Uri(connectionString + "/" + containerName + "?" + storageAccountKey);
-            BlobContainerClient cloudBlobContainer = new BlobContainerClient(accountUri);
-
-            return cloudBlobContainer;
+            Uri accountUri = new Uri(blobEndpoint + "/" + containerName + "?" + sasToken);
+            return new BlobContainerClient(accountUri);
         }
 
         public static async Task<List<string>> GetListOfferFromBlob(string containername)

@@ -41,8 +41,7 @@ namespace alroNex.Services
             string sasToken = Cnn2;
             Uri tableUri = new Uri("https://" + Name + ".table.core.windows.net/" + tblname);
             var credential = new AzureSasCredential(sasToken);
-            var client = new TableClient(tableUri, credential);
-            return client;
+            return new TableClient(tableUri, credential);
         }
 
         #region Get All Stores/OfferBase
@@ -204,8 +203,7 @@ namespace alroNex.Services
                 Pageable<CustLoyalty2> Tbcst = GetCloudTable2(tblname).Query<CustLoyalty2>(x => x.PartitionKey == storepk && x.RowKey == code);
                 if (Tbcst != null && Tbcst.Count() > 0)
                 {
-                    CustLoyalty2 cst = Tbcst.FirstOrDefault();
-                    prmcst = cst;
+                    prmcst = Tbcst.FirstOrDefault();
                     resp = true;
                 }
             }
@@ -224,8 +222,7 @@ namespace alroNex.Services
                 Pageable<CustLoyalty2> Tbcst = GetCloudTable2(tblname).Query<CustLoyalty2>(x => x.PartitionKey == storepk && x.RowKey == barcode);
                 if (Tbcst != null && Tbcst.Count() > 0)
                 {
-                    CustLoyalty2 cst = Tbcst.FirstOrDefault();
-                    usr = cst;
+                    usr = Tbcst.FirstOrDefault();
                 }
             }
             catch (Exception ex)
@@ -246,14 +243,14 @@ namespace alroNex.Services
                 {
                     blusr = true;
 
-                    string Devlctbl = tblname + "Device";
+                    string devicetbl = tblname + "Device";
                     if (myflag == "new")
                     {
-                        await SaveNotif2(myUser.PartitionKey, myUser.RowKey, "N", Devlctbl);
+                        await SaveNotif2(myUser.PartitionKey, myUser.RowKey, "N", devicetbl);
                     }
                     else
                     {
-                        await SaveNotif2(myUser.PartitionKey, myUser.RowKey, "E", Devlctbl);
+                        await SaveNotif2(myUser.PartitionKey, myUser.RowKey, "E", devicetbl);
                     }
                 }
             }
@@ -568,9 +565,8 @@ namespace alroNex.Services
             try
             {
                 using WebClient wc = new WebClient();
-                string apiurl = CustIdApiUrl;
                 string param = "?strprm=" + storeNo + "&code="+ CustIdApiUrlCode;
-                custid = wc.DownloadString(apiurl + param);
+                custid = wc.DownloadString(CustIdApiUrl + param);
             }
             catch (Exception ex)
             {
@@ -638,8 +634,7 @@ namespace alroNex.Services
                         Pageable<CustLoyalty2> Tbcst = GetCloudTable2(tblname).Query<CustLoyalty2>(x => x.Email == phonenumber);
                         if (Tbcst != null && Tbcst.Count() > 0)
                         {
-                            CustLoyalty2 cst = Tbcst.FirstOrDefault();
-                            existingCust = cst;
+                            existingCust = Tbcst.FirstOrDefault();
                             resp = true;
                         }
                     }
@@ -649,8 +644,7 @@ namespace alroNex.Services
                         Pageable<CustLoyalty2> Tbcst = GetCloudTable2(tblname).Query<CustLoyalty2>(x => x.Phone == phonenumber);
                         if (Tbcst != null && Tbcst.Count() > 0)
                         {
-                            CustLoyalty2 cst = Tbcst.FirstOrDefault();
-                            existingCust = cst;
+                            existingCust = Tbcst.FirstOrDefault();
                             resp = true;
                         }
                     }
@@ -730,8 +724,7 @@ namespace alroNex.Services
                     if (flg !=0)
                     {
                         //continue delete in azure tables
-                        string newphone = user.Phone;
-                        user.Phone = "00" + newphone;
+                        user.Phone = "00" + user.Phone;
                         user.Status = "DLT";
                         user.DOB = "";
 
@@ -814,8 +807,7 @@ namespace alroNex.Services
 
                     if (mycst != null && !string.IsNullOrEmpty(mycst.RowKey))
                     {
-                        Clipcp newclipcp = new Clipcp();
-                        newclipcp = mycst;
+                        Clipcp newclipcp = mycst;
                         string newproccesedcp = "";
                         if (!String.IsNullOrEmpty(mycustid.Parm2) && mycustid.Parm2.Length > 2 && mycustid != null && mycustid.Parm2 != "na")
                         {
