@@ -72,7 +72,7 @@ namespace Firebase.Auth
             {
                 var account = accounts.FirstOrDefault(a => a.Tokens.Contains(firebaseToken)) ?? throw new FirebaseAuthException(AuthErrorReason.InvalidIDToken);
                 accounts.Remove(account);
-                return (FirebaseAuthLink)null;
+                return null;
             });
         }
 
@@ -82,7 +82,7 @@ namespace Firebase.Auth
             {
                 var account = Find(accounts, email) ?? throw new FirebaseAuthException(AuthErrorReason.UnknownEmailAddress);
                 Console.WriteLine($"[Firebase] password reset mail to {account.Email}");
-                return (FirebaseAuthLink)null;
+                return null;
             });
         }
 

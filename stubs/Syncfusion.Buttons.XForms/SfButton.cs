@@ -22,7 +22,7 @@ namespace Syncfusion.XForms.Buttons
             base.Clicked += (s, e) => Clicked?.Invoke(this, e);
             // A tap on a view inside Content walks up to the button and clicks it.
             var tap = new TapGestureRecognizer();
-            tap.Tapped += (s, e) => ((IButtonController)this).SendClicked();
+            tap.Tapped += (s, e) => SendClicked();
             GestureRecognizers.Add(tap);
         }
 

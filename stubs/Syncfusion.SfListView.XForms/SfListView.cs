@@ -85,7 +85,7 @@ namespace Syncfusion.ListView.XForms
                 else
                     sorted = descending ? sorted.ThenByDescending(key) : sorted.ThenBy(key);
             }
-            return (IEnumerable<object>)sorted ?? source;
+            return sorted ?? source;
         }
 
         void OnItemsSourceChanged(INotifyCollectionChanged oldSource, INotifyCollectionChanged newSource)
