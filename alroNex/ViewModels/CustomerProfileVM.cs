@@ -36,7 +36,7 @@ namespace alroNex.ViewModels
         /// Same as VerifyUserbarcode but fills RecoveryCust2 through VerifyUserBarcode2; it also
         /// always returns false.
         /// </summary>
-        public bool VerifyUserbarcod2e(string storepk, string tblname)
+        public bool VerifyUserbarcode2(string storepk, string tblname)
         {
             bool myresult = false;
             try

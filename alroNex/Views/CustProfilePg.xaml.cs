@@ -908,7 +908,7 @@ namespace alroNex.Views
             {
                 if(!string.IsNullOrWhiteSpace(viewmodel.CustNoRecov) && !string.IsNullOrWhiteSpace(viewmodel.NameRecov) && viewmodel.CustNoRecov.Length == 10 && !string.IsNullOrWhiteSpace(viewmodel.EmailRecov) && viewmodel.EmailRecov.Length > 8 &&  viewmodel.EmailRecov.Contains("@"))
                 {
-                    viewmodel.VerifyUserbarcod2e(stor2.PartitionKey, stor2.MainTableName);
+                    viewmodel.VerifyUserbarcode2(stor2.PartitionKey, stor2.MainTableName);
                     if (viewmodel.RecoveryCust2 != null)
                     {
                         if(!string.IsNullOrEmpty(viewmodel.RecoveryCust2.RowKey))
