@@ -877,9 +877,9 @@ namespace alroNex.ViewModels
 
                     if (imgInfo.Contains('_'))
                     {
-                        int b = imgInfo.Count(c => c == '_');
+                        int underscores = imgInfo.Count(c => c == '_');
                         var imginfor = imgInfo.Split('_'); //MATLOT_SingleOffer20000UP_.09
-                        if (b == 1)
+                        if (underscores == 1)
                         {
                             Tuple<string> lot = new Tuple<string>(imginfor[1]);
                             var link = linktemplate.Replace("[img.png]", imgInfo);
@@ -891,7 +891,7 @@ namespace alroNex.ViewModels
                             offer.ShowHeroImgPrice = false;
                             offer.ShowHeroImgEndDate = false;
                         }
-                        else if (b == 2)
+                        else if (underscores == 2)
                         {
                             Tuple<string, string> lot = new Tuple<string, string>(imginfor[1], imginfor[2]);
                             var link = linktemplate.Replace("[img.png]", imgInfo);
@@ -916,7 +916,7 @@ namespace alroNex.ViewModels
                             offer.ShowHeroImgEndDate = false;
 
                         }
-                        else if (b == 3)
+                        else if (underscores == 3)
                         {
                             Tuple<string, string, string> lot = new Tuple<string, string, string>(imginfor[1], imginfor[2], imginfor[3]);
                             var link = linktemplate.Replace("[img.png]", imgInfo);
@@ -1321,27 +1321,27 @@ namespace alroNex.ViewModels
                     if (flag)
                     {
                         //ok - got the offer, now need to discern what type of offer it is?
-                        var resdunt = "";
+                        var rewardText = "";
                         var desc = "";
                         // Each flag alone is checked before both, as in GetMainOffers, so an
                         // offer with both flags set takes the last branch.
                         if (attachoffer.FlagFree == 1 && attachoffer.FlagDisc == 0)
                         {
-                            resdunt = attachoffer.ReedFreePoint.ToString() + "pts free";
+                            rewardText = attachoffer.ReedFreePoint.ToString() + "pts free";
                         }
                         else if (attachoffer.FlagFree == 0 && attachoffer.FlagDisc == 1)
                         {
-                            resdunt = attachoffer.ReedDiscValue;
+                            rewardText = attachoffer.ReedDiscValue;
                         }
                         else if (attachoffer.FlagFree == 1 && attachoffer.FlagDisc == 1)
                         {
-                            resdunt = attachoffer.ReedDiscValue + " discount ";
+                            rewardText = attachoffer.ReedDiscValue + " discount ";
                         }
 
-                        if (!string.IsNullOrWhiteSpace(resdunt))
+                        if (!string.IsNullOrWhiteSpace(rewardText))
                         {
                             //fill description of offer
-                            desc = attachoffer.ItemName + " " + resdunt;
+                            desc = attachoffer.ItemName + " " + rewardText;
                             TargettedOfferDetail = desc;
                             HasTargetOffer = true;
                         }
