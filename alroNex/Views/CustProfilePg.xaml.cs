@@ -751,9 +751,9 @@ namespace alroNex.Views
         string FormatDateOfBirth(DateTime mydateprm)
         {
             string rt = "";
-            DateTime query1 = new DateTime(mydateprm.Year,mydateprm.Month,mydateprm.Day);
-            int dayofyear = query1.DayOfYear;
-            int year = query1.Year;
+            DateTime birthDate = new DateTime(mydateprm.Year,mydateprm.Month,mydateprm.Day);
+            int dayofyear = birthDate.DayOfYear;
+            int year = birthDate.Year;
             if(dayofyear.ToString().Length < 2)
             {
                 rt = year.ToString() + "0" + dayofyear.ToString();
