@@ -28,7 +28,7 @@ namespace alroNex.Views
             // handlers, so both see the same state.
             BindingContext = viewModel = new MainScreeVM();
 
-            // The popup contents, banner slides and level steps come from the builders in the other pieces.
+            // The popup contents, banner slides and level steps come from the builders in the other HeroPg partial files.
             popupbarcode.PopupView.ContentTemplate = CreateBarcodeTemplate();
             popupbarcodesf.PopupView.ContentTemplate = CreateBarcodeSfTemplate();
             popupitemprice.PopupView.ContentTemplate = new DataTemplate(new ItemPriceTemplate().LoadDataTemplate);
@@ -198,7 +198,7 @@ namespace alroNex.Views
                                 // Price-embedded UPC-A codes starting with "2" keep only the first
                                 // six digits, framed as "00" + 6 digits + "00000" to make 13
                                 // characters. For example, "212345678901" becomes "0021234500000".
-                                if (result.Text.ToString().StartsWith("2"))
+                                if (result.Text.StartsWith("2"))
                                 {
                                     //this store sells items that doesnt have a upc
                                     barCode = "00" + result.Text.Substring(0, 6) + "00000";
@@ -379,7 +379,7 @@ namespace alroNex.Views
                             //UPC , 12 long
                             if (result.BarcodeFormat == ZXing.BarcodeFormat.UPC_A)
                             {
-                                if (result.Text.ToString().StartsWith("2"))
+                                if (result.Text.StartsWith("2"))
                                 {
                                     //this store sells items that doesnt have a upc
                                     barCode = "00" + result.Text.Substring(0, 6) + "00000";
