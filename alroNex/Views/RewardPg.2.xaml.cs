@@ -69,7 +69,7 @@ namespace alroNex.Views
             PopOverLayout.IsOpen = false;
         }
 
-        private sealed partial class bp
+        private sealed partial class ClipCouponTemplate
         {
             /// <summary>
             /// Builds one coupon card in code and returns it as the root view, so it can serve as a

@@ -7,7 +7,7 @@ using Xamarin.Forms.Internals;
 namespace alroNex.Views {
 
 	public partial class RewardPg : ContentPage {
-		private sealed partial class bs {
+		private sealed partial class RedeemCouponTemplate {
 			/// <summary>
 			/// Builds a fresh card tree on every call, so no view is shared between cards. It
 			/// returns object so it can serve as a data template factory.

@@ -20,7 +20,7 @@ namespace alroNex.Views
             InitializeComponent();
             BindingContext = viewModel = new RewardVM();
             // The cards of the pieces bind Offer's names (Title, RegPrice, ImgLink, Desc).
-            colleviewCoupon.ItemTemplate = new DataTemplate(() => new bp().LoadDataTemplate());
+            colleviewCoupon.ItemTemplate = new DataTemplate(() => new ClipCouponTemplate().LoadDataTemplate());
             colleviewClippedCp.ItemTemplate = new DataTemplate(LoadRewardTemplate);
             popupbarcodeCp.PopupView.ContentTemplate = new DataTemplate(() => new BarcodeTemplate().LoadDataTemplate());
         }
