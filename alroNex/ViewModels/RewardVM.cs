@@ -61,8 +61,7 @@ namespace alroNex.ViewModels
                     // The UPC moves from the clipped list (Parm1) to the removed list (Parm2) in
                     // the customer row; the clip row, which the next load reads Parm1 from, gets
                     // the shorter list too.
-                    var upcvalues = RemoveValueFromString(MainUser2.Parm1, SelectedOfferClip.UPC);
-                    MainUser2.Parm1 = upcvalues;
+                    MainUser2.Parm1 = RemoveValueFromString(MainUser2.Parm1, SelectedOfferClip.UPC);
 
                     // The UI list changes only after the save succeeds. The clipped list is then
                     // rebuilt from the updated Parm1.
@@ -186,9 +185,9 @@ namespace alroNex.ViewModels
                 }
                 var myfilenames = await DataHelper.GetListOfferFromBlob(filename);
                 var tableName = MainStore2.MainTableName + "Offer";
-                var t4 = await mainDataServ.GetOfferData2(MainUser2.PartitionKey, tableName);
+                var storeOffers = await mainDataServ.GetOfferData2(MainUser2.PartitionKey, tableName);
                 // Only offers with Cat "App" and MainCat "EC" are listed.
-                var mylstoffers = t4.Where(t => t.Cat == "App" && t.MainCat == "EC").ToList();
+                var mylstoffers = storeOffers.Where(t => t.Cat == "App" && t.MainCat == "EC").ToList();
                 if (mylstoffers != null)
                 {
                     if (mylstoffers.Count() > 0)
@@ -201,11 +200,9 @@ namespace alroNex.ViewModels
                             if (!string.IsNullOrEmpty(link))
                             {
                                 Offer myoff = new Offer();
-                                var myStringTks = DateTime.UtcNow.Ticks.ToString();
-                                var tt1 = ExtractStrings(offer.ItemName, out var string1, out var string2);
-                                myoff.Title = tt1;
-                                myoff.Desc = string1;
-                                myoff.RegPrice = string2;
+                                myoff.Title = ExtractStrings(offer.ItemName, out var expiry, out var price);
+                                myoff.Desc = expiry;
+                                myoff.RegPrice = price;
                                 myoff.UPC = offer.RowKey;
                                 myoff.ImgLink = link;
                                 myoff.FlagDisc = offer.FlagDisc;
@@ -218,11 +215,9 @@ namespace alroNex.ViewModels
                             else
                             {
                                 Offer myoff = new Offer();
-                                var myStringTks = DateTime.UtcNow.Ticks.ToString();
-                                var tt2 = ExtractStrings(offer.ItemName, out var string1, out var string2);
-                                myoff.Title = tt2;
-                                myoff.Desc = string1;
-                                myoff.RegPrice = string2;
+                                myoff.Title = ExtractStrings(offer.ItemName, out var expiry, out var price);
+                                myoff.Desc = expiry;
+                                myoff.RegPrice = price;
                                 myoff.UPC = offer.RowKey;
                                 myoff.ImgLink = "https://offerstorage.example/logos/defaultimg.png?sig=YOUR_SAS_TOKEN";
                                 myoff.FlagDisc = offer.FlagDisc;
@@ -299,10 +294,10 @@ namespace alroNex.ViewModels
 
         /// <summary>
         /// Splits an item name into title, expiry and price. For "Milk 1gal Exp:12/31 ($3.99)" this
-        /// gives Title "Milk 1gal", string1 "12/31" and string2 "$3.99". Missing parts come back as
+        /// gives Title "Milk 1gal", expiry "12/31" and price "$3.99". Missing parts come back as
         /// empty strings.
         /// </summary>
-        private string ExtractStrings(string input, out string string1, out string string2)
+        private string ExtractStrings(string input, out string expiry, out string price)
         {
             string outputString = "";
             // Define regular expressions to extract the strings
@@ -316,19 +311,19 @@ namespace alroNex.ViewModels
             // Check if matches were found and assign values accordingly
             if (expMatch.Success)
             {
-                string1 = expMatch.Groups[1].Value;
+                expiry = expMatch.Groups[1].Value;
             }
             else
             {
-                string1 = string.Empty;
+                expiry = string.Empty;
             }
             if (parenthesesMatch.Success)
             {
-                string2 = parenthesesMatch.Groups[1].Value;
+                price = parenthesesMatch.Groups[1].Value;
             }
             else
             {
-                string2 = string.Empty;
+                price = string.Empty;
             }
             // The title is taken only when an opening parenthesis follows. Without one, the whole
             // trimmed input, including any "Exp:" text, becomes the title.
@@ -398,7 +393,7 @@ namespace alroNex.ViewModels
                     // The barcode uses the UPC without its first character, e.g. "012345678905" ->
                     // "12345678905".
                     var barupc = myoffer.UPC.Substring(1);
-                    myoffer.LinkBarcodeCp = "https://barcodeapi.org/api/13/" + barupc; ;
+                    myoffer.LinkBarcodeCp = "https://barcodeapi.org/api/13/" + barupc;
                     ClippedMainOffer.Add(myoffer);
                     MainOffer.Remove(mySelectedOffer);
                     if (string.IsNullOrEmpty(MainUser2.Parm1) || MainUser2.Parm1 == "na")
@@ -451,7 +446,7 @@ namespace alroNex.ViewModels
             string linktemplate = MainStore2.Param1;
             string offernames = MainStore2.Param2;
             string filename = "";
-            ObservableCollection<Offer> tg_oc_lst = new ObservableCollection<Offer>();
+            ObservableCollection<Offer> clippedOffers = new ObservableCollection<Offer>();
             ClippedMainOffer = new ObservableCollection<Offer>();
             try
             {
@@ -493,11 +488,9 @@ namespace alroNex.ViewModels
                                     if (!string.IsNullOrEmpty(link))
                                     {
                                         Offer myoff = new Offer();
-                                        var myStringTks = DateTime.UtcNow.Ticks.ToString();
-                                        var tt1 = ExtractStrings(offer.ItemName, out var string1, out var string2);
-                                        myoff.Title = tt1;
-                                        myoff.Desc = string1;
-                                        myoff.RegPrice = string2;
+                                        myoff.Title = ExtractStrings(offer.ItemName, out var expiry, out var price);
+                                        myoff.Desc = expiry;
+                                        myoff.RegPrice = price;
                                         myoff.UPC = offer.RowKey;
                                         myoff.ImgLink = link;
                                         myoff.FlagDisc = offer.FlagDisc;
@@ -510,16 +503,14 @@ namespace alroNex.ViewModels
                                         // propagates to the caller.
                                         var myupc = offer.RowKey.Substring(1);
                                         myoff.LinkBarcodeCp = "https://barcodeapi.org/api/13/" + myupc;
-                                        tg_oc_lst.Add(myoff);
+                                        clippedOffers.Add(myoff);
                                     }
                                     else
                                     {
                                         Offer myoff = new Offer();
-                                        var myStringTks = DateTime.UtcNow.Ticks.ToString();
-                                        var tt2 = ExtractStrings(offer.ItemName, out var string1, out var string2);
-                                        myoff.Title = tt2;
-                                        myoff.Desc = string1;
-                                        myoff.RegPrice = string2;
+                                        myoff.Title = ExtractStrings(offer.ItemName, out var expiry, out var price);
+                                        myoff.Desc = expiry;
+                                        myoff.RegPrice = price;
                                         myoff.UPC = offer.RowKey;
                                         myoff.ImgLink = "https://offerstorage.example/logos/defaultimg.png?sig=YOUR_SAS_TOKEN";
                                         myoff.FlagDisc = offer.FlagDisc;
@@ -528,12 +519,12 @@ namespace alroNex.ViewModels
                                         myoff.ShowClipButton = false;
                                         var myupc = offer.RowKey.Substring(1);
                                         myoff.LinkBarcodeCp = "https://barcodeapi.org/api/13/" + myupc;
-                                        tg_oc_lst.Add(myoff);
+                                        clippedOffers.Add(myoff);
                                     }
                                 }
                             }
                         }
-                        this.ClippedMainOffer = tg_oc_lst;
+                        this.ClippedMainOffer = clippedOffers;
                         ShowNoCpLabel = false;
                     }
                 }
