@@ -27,7 +27,7 @@ namespace alroNex.ViewModels
             MainOffer = new ObservableCollection<Offer>();
             mainDataServ = DependencyService.Get<IStoreDataService>();
 
-            GetStoreDataCommand = new Command(async () => await ExecuteGetstoreReward());
+            GetStoreDataCommand = new Command(async () => await ExecuteGetStoreDeals());
             RefreshCommand = new Command(ExecuteRefreshCommand);
         }
 
@@ -42,12 +42,12 @@ namespace alroNex.ViewModels
         }
 
         /// <summary>
-        /// The load goes through ExecuteGetstoreReward, so a failure is caught there and
+        /// The load goes through ExecuteGetStoreDeals, so a failure is caught there and
         /// IsRefreshing is still reset.
         /// </summary>
         private async void ExecuteRefreshCommand()
         {
-            Task mainmethod = ExecuteGetstoreReward();
+            Task mainmethod = ExecuteGetStoreDeals();
             await mainmethod;
 
             if (mainmethod.IsCompleted)
@@ -59,7 +59,7 @@ namespace alroNex.ViewModels
         /// <summary>
         /// Failures from the whole load are swallowed, so the command never faults.
         /// </summary>
-        private async Task ExecuteGetstoreReward()
+        private async Task ExecuteGetStoreDeals()
         {
             try
             {
@@ -143,10 +143,7 @@ namespace alroNex.ViewModels
                             //coke-zero_28.00.png
                             foreach (string item in returnlist)
                             {
-                                // CreateHeroImg always returns a new Offer, so this instance is
-                                // replaced.
-                                Offer heroImg = new Offer();
-                                heroImg = CreateHeroImg(item, linktemplate);
+                                Offer heroImg = CreateHeroImg(item, linktemplate);
                                 offerlist.Add(heroImg);
                             }
 
@@ -275,13 +272,13 @@ namespace alroNex.ViewModels
                 {
                     // An empty store id or CustId skips loading, leaving MainUser2 and MainStore2
                     // as they were.
-                    string param2 = DataHelper.GetStoreIdFromCustId();
+                    string storeId = DataHelper.GetStoreIdFromCustId();
 
                     //Only when user logged in with valid phone number
-                    if (!string.IsNullOrEmpty(param2) && !string.IsNullOrEmpty(App.CustId))
+                    if (!string.IsNullOrEmpty(storeId) && !string.IsNullOrEmpty(App.CustId))
                     {
                         //1) Store data (helper method that GetUser needs)
-                        StoreLyt2 stor = mainDataServ.GetStoreData2(param2);
+                        StoreLyt2 stor = mainDataServ.GetStoreData2(storeId);
 
                         //2) Adds/Updates to StoreUser table
                         MainUser2 = await mainDataServ.GetUser2(App.CustPk, App.CustId, stor.MainTableName);
