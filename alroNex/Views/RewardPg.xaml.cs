@@ -19,7 +19,7 @@ namespace alroNex.Views
         {
             InitializeComponent();
             BindingContext = viewModel = new RewardVM();
-            // The cards of the pieces bind Offer's names (Title, RegPrice, ImgLink, Desc).
+            // The cards built in code bind Offer's names (Title, RegPrice, ImgLink, Desc).
             colleviewCoupon.ItemTemplate = new DataTemplate(() => new ClipCouponTemplate().LoadDataTemplate());
             colleviewClippedCp.ItemTemplate = new DataTemplate(LoadRewardTemplate);
             popupbarcodeCp.PopupView.ContentTemplate = new DataTemplate(() => new BarcodeTemplate().LoadDataTemplate());
