@@ -10,7 +10,7 @@ namespace alroNex.Views
 {
     public partial class AboutPage : global::Xamarin.Forms.ContentPage
     {
-        private sealed partial class o
+        private sealed partial class StoreDetailsTemplate
         {
             /// <summary>
             /// Builds the view tree for one template instance and returns the root ScrollView. Each
@@ -187,7 +187,7 @@ namespace alroNex.Views
                 // template, its StackLayout, the border, the outer stack, _e1, then _e0. After
                 // those come this loader's own parentValues. Each row template then sees its full
                 // ancestry.
-                var _e20Loader = new p { parentValues = PrependParents(parentValues, _e20, _e19, _e18, _e17, _e1, _e0), root = root };
+                var _e20Loader = new StoreHoursTemplate { parentValues = PrependParents(parentValues, _e20, _e19, _e18, _e17, _e1, _e0), root = root };
                 ((IDataTemplate)_e20).LoadTemplate = _e20Loader.LoadDataTemplate;
                 _e19.SetValue(Xamarin.Forms.BindableLayout.ItemTemplateProperty, _e20);
                 _e18.SetValue(Xamarin.Forms.ContentView.ContentProperty, _e19);
@@ -209,9 +209,9 @@ namespace alroNex.Views
                 _e27.SetBinding(Xamarin.Forms.BindableLayout.ItemsSourceProperty, new Binding("SelectedStore.Hours2", BindingMode.Default));
                 _e27.SetValue(Xamarin.Forms.View.MarginProperty, new Thickness(5));
                 var _e28 = new DataTemplate();
-                // This uses loader q, not p, so pharmacy rows can have a template different from
-                // store rows.
-                var _e28Loader = new q { parentValues = PrependParents(parentValues, _e28, _e27, _e26, _e25, _e1, _e0), root = root };
+                // This uses PharmacyHoursTemplate, not StoreHoursTemplate, so pharmacy rows can
+                // have a template different from store rows.
+                var _e28Loader = new PharmacyHoursTemplate { parentValues = PrependParents(parentValues, _e28, _e27, _e26, _e25, _e1, _e0), root = root };
                 ((IDataTemplate)_e28).LoadTemplate = _e28Loader.LoadDataTemplate;
                 _e27.SetValue(Xamarin.Forms.BindableLayout.ItemTemplateProperty, _e28);
                 _e26.SetValue(Xamarin.Forms.ContentView.ContentProperty, _e27);

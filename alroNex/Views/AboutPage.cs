@@ -198,7 +198,7 @@ namespace alroNex.Views
             storeCollection.SetBinding(ItemsView.ItemsSourceProperty, "ListStoreContact");
             storeCollection.SelectionChanged += CollectionView_SelectionChanged;
             var storeTemplate = new DataTemplate();
-            ((Xamarin.Forms.Internals.IDataTemplate)storeTemplate).LoadTemplate = new m
+            ((Xamarin.Forms.Internals.IDataTemplate)storeTemplate).LoadTemplate = new LocationItemTemplate
             {
                 parentValues = new object[] { storeTemplate, storeCollection, storeCollectionLayout, body, backgroundGrid, scrollView, this },
                 root = this,
@@ -261,7 +261,7 @@ namespace alroNex.Views
                 HeaderTitle = "",
             };
             var termsTemplate = new DataTemplate();
-            ((Xamarin.Forms.Internals.IDataTemplate)termsTemplate).LoadTemplate = new n
+            ((Xamarin.Forms.Internals.IDataTemplate)termsTemplate).LoadTemplate = new TermsTemplate
             {
                 parentValues = new object[] { termsTemplate, termsPopupView, termsPopup, footerContent, footer, body, backgroundGrid, scrollView, this },
                 root = this,
@@ -287,7 +287,7 @@ namespace alroNex.Views
                 ShowFooter = false,
             };
             var storeDetailsTemplate = new DataTemplate();
-            ((Xamarin.Forms.Internals.IDataTemplate)storeDetailsTemplate).LoadTemplate = new o
+            ((Xamarin.Forms.Internals.IDataTemplate)storeDetailsTemplate).LoadTemplate = new StoreDetailsTemplate
             {
                 parentValues = new object[] { storeDetailsTemplate, storeDetailsPopupView, storeDetailsPopup, footerContent, footer, body, backgroundGrid, scrollView, this },
                 root = this,

@@ -25,30 +25,30 @@ namespace alroNex.Views
         }
 
         // store card
-        private sealed class m : TemplateLoader
+        private sealed class LocationItemTemplate : TemplateLoader
         {
             internal object LoadDataTemplate() => root.CreateLocationItem();
         }
 
         // terms text
-        private sealed class n : TemplateLoader
+        private sealed class TermsTemplate : TemplateLoader
         {
             internal object LoadDataTemplate() => root.LoadTermsTemplate();
         }
 
         // store details popup (AboutPage.2.cs)
-        private sealed partial class o : TemplateLoader
+        private sealed partial class StoreDetailsTemplate : TemplateLoader
         {
         }
 
         // store hours rows
-        private sealed class p : TemplateLoader
+        private sealed class StoreHoursTemplate : TemplateLoader
         {
             internal object LoadDataTemplate() => new Templates.OpeningHoursTemplate().LoadDataTemplate();
         }
 
         // pharmacy hours rows
-        private sealed class q : TemplateLoader
+        private sealed class PharmacyHoursTemplate : TemplateLoader
         {
             internal object LoadDataTemplate() => new Templates.AlternateOpeningHoursTemplate().LoadDataTemplate();
         }
