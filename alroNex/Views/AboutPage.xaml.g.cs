@@ -1,5 +1,5 @@
 // What a generated AboutPage.xaml.g.cs would hold (there is no AboutPage.xaml): the named fields that
-// InitializeComponent (AboutPage.cs) assigns, and the template loaders it and AboutPage.2.cs create.
+// InitializeComponent (AboutPage.cs) assigns, and the template loaders it and AboutPage.StoreDetailsTemplate.cs create.
 using Syncfusion.XForms.Buttons;
 using Syncfusion.XForms.PopupLayout;
 using Xamarin.Forms;
@@ -36,7 +36,7 @@ namespace alroNex.Views
             internal object LoadDataTemplate() => root.LoadTermsTemplate();
         }
 
-        // store details popup (AboutPage.2.cs)
+        // store details popup (AboutPage.StoreDetailsTemplate.cs)
         private sealed partial class StoreDetailsTemplate : TemplateLoader
         {
         }
