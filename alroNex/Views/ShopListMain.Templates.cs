@@ -1,6 +1,7 @@
-// What the page built in ShopListMain.2.xaml.cs expects besides itself: the template loaders of its list rows
-// (ShopListMain.3/.4) and popups; the popups' content is ShopListMain.xaml (new list) and ShopListMain.2.xaml
-// (checklist, its rows the check boxes of ShopListMain.7), whose handlers are the page's.
+// What the page built in ShopListMain.Layout.cs expects besides itself: the template loaders of its list rows
+// (ShopListMain.ShopListItem.cs/.ShopListCell.cs) and popups; the popups' content is ShopListNewView.xaml (new
+// list) and ShopListCheckView.xaml (checklist, its rows the check boxes of ShopListMain.ShopItemTemplate.cs),
+// whose handlers are the page's.
 using System;
 using Xamarin.Forms;
 
