@@ -87,17 +87,17 @@ namespace alroNex.ViewModels
 
             try
             {
-                string[] asdf = myhours.Split(',');
-                ObservableCollection<DayHours> cvbv = new ObservableCollection<DayHours>();
+                string[] entries = myhours.Split(',');
+                ObservableCollection<DayHours> parsed = new ObservableCollection<DayHours>();
 
-                foreach (string day in asdf)
+                foreach (string day in entries)
                 {
                     string currDay = day.Split(' ')[0];
                     // With no space, IndexOf returns -1, so the whole entry becomes the hours as
                     // well as the day.
                     string openHour = day.Substring(day.IndexOf(' ') + 1);
 
-                    cvbv.Add(new DayHours
+                    parsed.Add(new DayHours
                     {
                         DayOfWeek = currDay,
                         Hours = openHour
@@ -106,9 +106,9 @@ namespace alroNex.ViewModels
 
                 // A single parsed entry is dropped and an empty collection is returned; at least
                 // two days are needed.
-                if (cvbv != null && cvbv.Count > 1)
+                if (parsed != null && parsed.Count > 1)
                 {
-                    result = cvbv;
+                    result = parsed;
                 }
 
                 
