@@ -133,7 +133,6 @@ namespace alroNex.Views
                 if (selectedItem != null)
                 {
                     viewModel.SelectedStore = selectedItem;
-                    var selectedStoreId = viewModel.SelectedStore.Name; // Store the selected value
 
                     PopupstoreDetails.Show();
                     // Clearing the selection lets the same store be chosen again, since
