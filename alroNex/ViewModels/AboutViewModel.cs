@@ -36,7 +36,7 @@ namespace alroNex.ViewModels
         {
             try
             {
-                await GetMainScreenData2();
+                await LoadStoreContacts();
             }
             catch (Exception)
             {
@@ -45,7 +45,7 @@ namespace alroNex.ViewModels
             }            
         }
 
-        public async Task<bool> GetMainScreenData2()
+        public async Task<bool> LoadStoreContacts()
         {
             bool myresult = false;
             try
