@@ -1,7 +1,8 @@
 namespace alroNex.Views
 {
     /// <summary>
-    /// Joins the names the code UI (SignUp.3) reads to the pieces that hold them under other names.
+    /// The popup content loaders and the Return handler that the code-built layout (SignUp.Layout.cs)
+    /// wires up; each one calls the method that builds that content or closes the page.
     /// </summary>
     public partial class SignUp
     {
