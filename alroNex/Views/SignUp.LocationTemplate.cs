@@ -5,7 +5,7 @@ namespace alroNex.Views
 {
 	public partial class SignUp : ContentPage
 	{
-		private sealed partial class de
+		private sealed partial class LocationTemplate
 		{
 			/// <summary>
 			/// Builds the store picker used at sign-up: a 280-high outer stack holding a 200-high

@@ -7,14 +7,14 @@ namespace alroNex.Views
     public partial class SignUp
     {
         object LoadSignupPopupContent() => CreateTermsPopupContent();
-        object LoadSignupExistPopupContent() => new da { root = this }.LoadDataTemplate();
+        object LoadSignupExistPopupContent() => new SignupExistTemplate { root = this }.LoadDataTemplate();
         object LoadSignupExistBarcodePopupContent() => CreateProceedTemplate().CreateContent();
         object LoadTermsPopupContent() => CreateTermsTemplate().CreateContent();
         object LoadStoreComingPopupContent() => CreateComingSoonTemplate().CreateContent();
-        object LoadLocationPopupContent() => new de().LoadDataTemplate();
+        object LoadLocationPopupContent() => new LocationTemplate().LoadDataTemplate();
         void btnbacktoReg_Clicked(object sender, System.EventArgs e) => CloseSignUp();
 
-        sealed partial class da
+        sealed partial class SignupExistTemplate
         {
             internal SignUp root;
         }

@@ -7,7 +7,7 @@ namespace alroNex.Views
 {
 	public partial class SignUp : ContentPage
 	{
-		private sealed partial class da
+		private sealed partial class SignupExistTemplate
 		{
 			/// <summary>
 			/// Builds the view tree for a data template each time it is called and returns the
