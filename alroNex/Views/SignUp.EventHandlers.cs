@@ -199,7 +199,7 @@ namespace alroNex.Views
 
         private CustSerilz GetUserforSerialization(CustLoyalty tmp)
         {
-            CustSerilz usr = new CustSerilz
+            return new CustSerilz
             {
 
                 StoreId = tmp.PartitionKey,
@@ -233,13 +233,11 @@ namespace alroNex.Views
                 Visits = tmp.Visits,
                 ZipCode = tmp.ZipCode
             };
-
-            return usr;
         }
 
         private CustSerilz GetUserforSerialization2(CustLoyalty2 tmp)
         {
-            CustSerilz usr = new CustSerilz
+            return new CustSerilz
             {
 
                 StoreId = tmp.PartitionKey,
@@ -273,14 +271,12 @@ namespace alroNex.Views
                 Visits = tmp.Visits,
                 ZipCode = tmp.ZipCode
             };
-
-            return usr;
         }
 
         private StoreSrlz GetStoreforSerialization(StoreLyt str)
         {
 
-            StoreSrlz usr = new StoreSrlz
+            return new StoreSrlz
             {
                 StoreId = str.PartitionKey,
                 StoreName = str.RowKey,
@@ -299,14 +295,13 @@ namespace alroNex.Views
                 Status = str.Status,
                 OpeningHr = str.OpeningHr
             };
-            return usr;
         }
 
 
         private StoreSrlz GetStoreforSerialization2(StoreLyt2 str)
         {
 
-            StoreSrlz usr = new StoreSrlz
+            return new StoreSrlz
             {
                 StoreId = str.PartitionKey,
                 StoreName = str.RowKey,
@@ -325,7 +320,6 @@ namespace alroNex.Views
                 Status = str.Status,
                 OpeningHr = str.OpeningHr
             };
-            return usr;
         }
 
         private void btnSummitPopup_Clicked(object sender, EventArgs e)
@@ -470,9 +464,8 @@ namespace alroNex.Views
                     string cond = DataHelper.GetPointofferCond(tmpStore2.Param2, DataHelper.OfferType.newcustoffcond.ToString());
                     if (cond != "na")
                     {
-                        string msg = cond;
 
-                        var answer = await DisplayAlert("Question?", msg, "Yes", "No");
+                        var answer = await DisplayAlert("Question?", cond, "Yes", "No");
                         if (answer)
                         {
 
