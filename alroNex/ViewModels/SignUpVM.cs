@@ -568,8 +568,7 @@ namespace alroNex.ViewModels
             {
                 int num = GetSecureRandomNumber(9999);
                 string randomcode = num.ToString("D4");
-                string msg = randomcode;
-                result = await DataHelper.SendGroupEmail(to, email, "Your alroNex security code is:", msg, auth);
+                result = await DataHelper.SendGroupEmail(to, email, "Your alroNex security code is:", randomcode, auth);
                 if (result)
                 {
                     result = true;

@@ -235,8 +235,7 @@ namespace alroNex.Views
         {
             try
             {
-                string username = await SecureStorage.GetAsync("Username");
-                return username;
+                return await SecureStorage.GetAsync("Username");
             }
             catch (Exception)
             {
@@ -251,8 +250,7 @@ namespace alroNex.Views
         {
             try
             {
-                string password = await SecureStorage.GetAsync("Password");
-                return password;
+                return await SecureStorage.GetAsync("Password");
             }
             catch (Exception ex)
             {
