@@ -374,15 +374,15 @@ namespace alroNex.ViewModels
             return IsEmailValid;
         }
 
-        public bool VerifyUserbarcode(string storepk, string barcode, out CustLoyalty rwk, string tblname)
+        public bool VerifyUserbarcode(string storepk, string barcode, out CustLoyalty customer, string tblname)
         {
-            rwk = new CustLoyalty();
+            customer = new CustLoyalty();
             bool result = false;
             try
             {
                 CustLoyalty s;
                 result = DataHelper.VerifyUserBarcode(storepk, barcode, out s, tblname);
-                rwk = s;
+                customer = s;
             }
             catch (Exception x)
             {
@@ -391,15 +391,15 @@ namespace alroNex.ViewModels
 
             return result;
         }
-        public bool VerifyUserbarcode2(string storepk, string barcode, out CustLoyalty2 rwk, string tblname)
+        public bool VerifyUserbarcode2(string storepk, string barcode, out CustLoyalty2 customer, string tblname)
         {
-            rwk = new CustLoyalty2();
+            customer = new CustLoyalty2();
             bool result = false;
             try
             {
                 CustLoyalty2 s;
                 result = mainDataServ.VerifyUserBarcode2(storepk, barcode, out s, tblname);
-                rwk = s;
+                customer = s;
             }
             catch (Exception x)
             {
@@ -817,11 +817,11 @@ namespace alroNex.ViewModels
             {
                 var authProvider = new FirebaseAuthProvider(new FirebaseConfig(webapi));
                 var auth = await authProvider.SignInWithEmailAndPasswordAsync(email, password);
-                var content = auth.FirebaseToken; // User's ID Token
+                var idToken = auth.FirebaseToken; // User's ID Token
 
-                if (!string.IsNullOrEmpty(content))
+                if (!string.IsNullOrEmpty(idToken))
                 {
-                    result = await mainDataServ.RemoveAcc(webapi, myUser, content);
+                    result = await mainDataServ.RemoveAcc(webapi, myUser, idToken);
                 }
             }
             catch (Exception)
