@@ -282,20 +282,20 @@ namespace alroNex.Views
               tmpStore2 = tempStore;
               tmpUser2 = new CustLoyalty2();
               //FullName
-              string firstname = txtFirstName.Text.Trim()+" " + txtLastName.Text.Trim();
+              string fullname = txtFirstName.Text.Trim()+" " + txtLastName.Text.Trim();
               string lastname = "";
-              if(!String.IsNullOrWhiteSpace(firstname))
+              if(!String.IsNullOrWhiteSpace(fullname))
               {
-                if (firstname.Contains(" "))
+                if (fullname.Contains(" "))
                 {
                   String fname = "";
                   String lname = "";
                   // Here the input is always first and last name joined by a space, so the branch for
                   // a name with no space can't be reached. The split is at the end of the first
                   // name, so a first or last name holding a space is kept whole.
-                  int j = firstname.Length - txtFirstName.Text.Trim().Length;
+                  int j = fullname.Length - txtFirstName.Text.Trim().Length;
                   fname = txtFirstName.Text.Trim();
-                  lname = firstname.Substring(fname.Length, j).TrimStart();
+                  lname = fullname.Substring(fname.Length, j).TrimStart();
                   lastname = "_" + fname + "," + lname;
                   if (lastname.LastIndexOf(" ") > 0)
                   {
@@ -308,7 +308,7 @@ namespace alroNex.Views
                 }
                 else
                 {
-                  tmpUser2.FullName = "_" + firstname + ",na";
+                  tmpUser2.FullName = "_" + fullname + ",na";
                 }
               }
             else
