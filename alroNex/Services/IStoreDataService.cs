@@ -29,7 +29,7 @@ namespace alroNex.Services
         bool VerifyStoreId2(string storeid, out StoreLyt2 storedata);
         bool VerifyUserId2(string storepk, string userid, string tblname);
         bool VerifyUserPhone2(string storepk, string phonenumber, out string rowkey, string tblname);
-        bool VerifyCustomer2(string phonenumber, out CustLoyalty2 existingCust, string tblname);
+        bool VerifyCustomer2(string phoneOrEmail, out CustLoyalty2 existingCust, string tblname);
         /// <summary>
         /// This overload reports a match through the bool, while the overload below returns the
         /// customer directly.

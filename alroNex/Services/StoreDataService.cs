@@ -621,17 +621,17 @@ namespace alroNex.Services
         #endregion 
 
         #region VerifyCustomer2
-        public bool VerifyCustomer2(string phonenumber, out CustLoyalty2 existingCust, string tblname)
+        public bool VerifyCustomer2(string phoneOrEmail, out CustLoyalty2 existingCust, string tblname)
         {
             existingCust = new CustLoyalty2();
             bool resp = false;
             try
             {
-                if (!String.IsNullOrEmpty(phonenumber))
+                if (!String.IsNullOrEmpty(phoneOrEmail))
                 {
-                    if (phonenumber.Contains("@"))
+                    if (phoneOrEmail.Contains("@"))
                     {
-                        Pageable<CustLoyalty2> Tbcst = GetCloudTable2(tblname).Query<CustLoyalty2>(x => x.Email == phonenumber);
+                        Pageable<CustLoyalty2> Tbcst = GetCloudTable2(tblname).Query<CustLoyalty2>(x => x.Email == phoneOrEmail);
                         if (Tbcst != null && Tbcst.Count() > 0)
                         {
                             existingCust = Tbcst.FirstOrDefault();
@@ -641,7 +641,7 @@ namespace alroNex.Services
 
                     else
                     {
-                        Pageable<CustLoyalty2> Tbcst = GetCloudTable2(tblname).Query<CustLoyalty2>(x => x.Phone == phonenumber);
+                        Pageable<CustLoyalty2> Tbcst = GetCloudTable2(tblname).Query<CustLoyalty2>(x => x.Phone == phoneOrEmail);
                         if (Tbcst != null && Tbcst.Count() > 0)
                         {
                             existingCust = Tbcst.FirstOrDefault();

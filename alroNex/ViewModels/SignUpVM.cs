@@ -331,14 +331,14 @@ namespace alroNex.ViewModels
             return result;
         }
 
-        public bool VerifyCustomer2(string phonenumber, out CustLoyalty2 existingCust, string tblname)
+        public bool VerifyCustomer2(string phoneOrEmail, out CustLoyalty2 existingCust, string tblname)
         {
             existingCust = new CustLoyalty2();
             bool result = false;
             try
             {
                 CustLoyalty2 s;
-                result = mainDataServ.VerifyCustomer2(phonenumber, out s, tblname);
+                result = mainDataServ.VerifyCustomer2(phoneOrEmail, out s, tblname);
                 existingCust = s;
             }
             catch (Exception ex)
