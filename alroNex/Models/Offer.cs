@@ -1,5 +1,4 @@
 using System.ComponentModel;
-using alroNex.DataServices;
 
 namespace alroNex.Models
 {

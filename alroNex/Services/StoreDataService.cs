@@ -21,7 +21,6 @@ using Syncfusion.Licensing;
 using System.Diagnostics.Contracts;
 using Newtonsoft.Json;
 using Plugin.FirebasePushNotification;
-using alroNex.iMartv1._0.Views;
 using System.Linq;
 using System.Security.Cryptography;
 using Plugin.DeviceInfo;

@@ -1,5 +1,4 @@
 using alroNex.Models;
-using alroNex.PubSub;
 using alroNex.Services;
 using alroNex.ViewModels;
 using Syncfusion.ListView.XForms;

@@ -1,4 +1,3 @@
-using alroNex.Controls;
 using Syncfusion.XForms.Border;
 using System;
 using Xamarin.Forms;

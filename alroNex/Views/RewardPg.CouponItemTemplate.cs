@@ -1,4 +1,3 @@
-using alroNex.Models.ViewModels;
 using alroNex.Services;
 using alroNex.ViewModels;
 using alroNex.Views;

@@ -1,4 +1,3 @@
-using alroNex.DBClasses;
 using Syncfusion.XForms.Buttons;
 using Xamarin.Essentials;
 using Xamarin.Forms;

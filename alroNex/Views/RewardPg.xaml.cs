@@ -1,5 +1,4 @@
 using alroNex.Services;
-using alroNex.Utils;
 using alroNex.ViewModels;
 using Syncfusion.ListView.XForms;
 using Syncfusion.XForms.Buttons;

@@ -1,5 +1,4 @@
 using Firebase.Auth;
-using alroNex.Helper;
 using Newtonsoft.Json;
 using Syncfusion.XForms.Buttons;
 using Syncfusion.XForms.Graphics;
