@@ -1471,8 +1471,7 @@ namespace alroNex.Services
         public static async Task<bool> GetWelcomeNotif(string title, string msg, string token)
         {
             bool res = false;
-            string uriString = "";
-            uriString = PushNotifLink + $"title={System.Net.WebUtility.UrlEncode(title)}&msg={System.Net.WebUtility.UrlEncode(msg)}&token={System.Net.WebUtility.UrlEncode(token)}&code={PushNotifKey}";
+            string uriString = PushNotifLink + $"title={System.Net.WebUtility.UrlEncode(title)}&msg={System.Net.WebUtility.UrlEncode(msg)}&token={System.Net.WebUtility.UrlEncode(token)}&code={PushNotifKey}";
 
             try
             {

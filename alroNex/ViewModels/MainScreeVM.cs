@@ -310,8 +310,7 @@ namespace alroNex.ViewModels
                         {
                             await SaveNotifToken(stor.PartitionKey, c.RowKey, DataHelper.PushNotTbl, "RF");
 
-                            CustLoyalty cloy = new CustLoyalty();
-                            cloy = c;
+                            CustLoyalty cloy = c;
                             if (!string.IsNullOrWhiteSpace(c.CurrentPointBalance))
                             {
                                 cloy.CurrentPointBalance = c.CurrentPointBalance;
@@ -447,8 +446,7 @@ namespace alroNex.ViewModels
                                     string devicetbl = stor.MainTableName + "Device";
                                     await SaveNotifToken2(stor.PartitionKey, c.RowKey, devicetbl, "RF");
 
-                                    CustLoyalty2 cloy = new CustLoyalty2();
-                                    cloy = c;
+                                    CustLoyalty2 cloy = c;
                                     if (!string.IsNullOrWhiteSpace(c.FuelPointBalance))
                                     {
                                         cloy.FuelPointBalance = c.FuelPointBalance;
@@ -840,8 +838,7 @@ namespace alroNex.ViewModels
                         {
                             foreach (string img in myfilenames)
                             {
-                                Offer offer = new Offer();
-                                offer = CreateHeroImg(img, linktemplate);
+                                Offer offer = CreateHeroImg(img, linktemplate);
                                 offerlist.Add(offer);
                             }
 
@@ -1127,8 +1124,7 @@ namespace alroNex.ViewModels
         /// </summary>
         public async Task<bool> SaveNotifToken2(string storeid, string custid, string devicetbl, string status)
         {
-            DeviceData2 data = new DeviceData2();
-            data = await DataHelper.VerifyDeviceStatus2(storeid, custid, devicetbl);
+            DeviceData2 data = await DataHelper.VerifyDeviceStatus2(storeid, custid, devicetbl);
 
             bool flag = false;
             try

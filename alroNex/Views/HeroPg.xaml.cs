@@ -355,8 +355,7 @@ namespace alroNex.Views
 
                 //cancel button
 
-                var scanner = new ZXingScannerPage();
-                scanner = new ZXingScannerPage(null, stackcustomtest);
+                var scanner = new ZXingScannerPage(null, stackcustomtest);
                 // The page is pushed modally, so both the scan handler and Abort_Clicked must
                 // close it with PopModalAsync.
                 await Navigation.PushModalAsync(scanner);

@@ -50,8 +50,7 @@ namespace alroNex.Views
                 tmpUser2.ShopperLvl = "iRewards App";
                 tmpUser2.TotalBuy = "";
                 tmpUser2.Visits = "";
-                int pts = 0;
-                pts = DataHelper.GetPointoffer(tmpStore2.Param2, DataHelper.OfferType.newcustoff.ToString());
+                int pts = DataHelper.GetPointoffer(tmpStore2.Param2, DataHelper.OfferType.newcustoff.ToString());
 
                 if (ExistingCust == null || string.IsNullOrEmpty(ExistingCust.PartitionKey))
                 {

@@ -570,8 +570,7 @@ namespace alroNex.Views
         tmpUser2.Visits = "";
 
         //*Get the points bonus for new shopper and add it to the shopper account.
-        int pts = 0;
-        pts = DataHelper.GetPointoffer(tmpStore2.Param2, DataHelper.OfferType.newcustoff.ToString());
+        int pts = DataHelper.GetPointoffer(tmpStore2.Param2, DataHelper.OfferType.newcustoff.ToString());
         if (pts > 0 && !String.IsNullOrWhiteSpace(tmpUser2.Email))
           {
           // In this flow the bonus goes to FuelPointBalance, not CurrentPointBalance.
