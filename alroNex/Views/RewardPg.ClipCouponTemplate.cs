@@ -78,8 +78,6 @@ namespace alroNex.Views
             /// </summary>
             internal object LoadDataTemplate()
             {
-                Color darkBlue = Color.FromHex("#255086");
-                Color red = Color.FromHex("#E01936");
 
                 var couponBorder = new SfBorder();
                 var mainGrid = new Grid();
@@ -105,7 +103,7 @@ namespace alroNex.Views
                 {
                     HeightRequest = 40,
                     Margin = new Thickness(10, -12, 10, 0),
-                    BackgroundColor = red,
+                    BackgroundColor = Red,
                     Padding = new Thickness(0)
                 };
                 var discountTextStack = new StackLayout
@@ -171,7 +169,7 @@ namespace alroNex.Views
                     FontSize = 16,
                     FontAttributes = FontAttributes.Bold,
                     MaxLines = 3,
-                    TextColor = darkBlue,
+                    TextColor = DarkBlue,
                     FontFamily = "RobotoB"
                 };
                 titleLabel.SetBinding(Label.TextProperty, "Title");
@@ -199,7 +197,7 @@ namespace alroNex.Views
                 {
                     HorizontalOptions = LayoutOptions.Start,
                     MaxLines = 2,
-                    TextColor = red,
+                    TextColor = Red,
                     FontSize = 18,
                     FontAttributes = FontAttributes.Bold
                 };
@@ -247,7 +245,7 @@ namespace alroNex.Views
                     Margin = new Thickness(0)
                 };
                 Grid.SetRow(imageBorder, 0);
-                imageBorder.SetValue(SfBorder.BorderColorProperty, darkBlue);
+                imageBorder.SetValue(SfBorder.BorderColorProperty, DarkBlue);
                 imageBorder.SetValue(SfBorder.BorderThicknessProperty, new Thickness(1));
 
                 var itemImg = new Image
@@ -276,7 +274,7 @@ namespace alroNex.Views
                 Grid.SetRow(clipBorder, 1);
                 clipBorder.SetValue(SfBorder.CornerRadiusProperty, new Thickness(5));
                 clipBorder.SetValue(SfBorder.BorderThicknessProperty, new Thickness(3));
-                clipBorder.SetValue(SfBorder.BorderColorProperty, darkBlue);
+                clipBorder.SetValue(SfBorder.BorderColorProperty, DarkBlue);
                 // When ShowClipButton is false the button is hidden, and its row keeps its star
                 // share of the height.
                 clipBorder.SetBinding(VisualElement.IsVisibleProperty, "ShowClipButton");
@@ -287,7 +285,7 @@ namespace alroNex.Views
                     EndPoint = new Point(1, 0)
                 };
                 clipGradient.GradientStops.Add(new GradientStop { Color = Color.FromHex("#58DAFF"), Offset = 0f });
-                clipGradient.GradientStops.Add(new GradientStop { Color = darkBlue, Offset = 1f });
+                clipGradient.GradientStops.Add(new GradientStop { Color = DarkBlue, Offset = 1f });
 
                 var clipStack = new StackLayout
                 {
@@ -318,7 +316,7 @@ namespace alroNex.Views
 
                 var footerGrid = new Grid
                 {
-                    BackgroundColor = darkBlue,
+                    BackgroundColor = DarkBlue,
                     HorizontalOptions = LayoutOptions.FillAndExpand,
                     VerticalOptions = LayoutOptions.FillAndExpand
                 };
@@ -372,7 +370,7 @@ namespace alroNex.Views
                 mainGrid.RowDefinitions.Add(new RowDefinition { Height = new GridLength(20) });
 
                 couponBorder.SetValue(SfBorder.BackgroundColorProperty, Color.White);
-                couponBorder.SetValue(SfBorder.BorderColorProperty, darkBlue);
+                couponBorder.SetValue(SfBorder.BorderColorProperty, DarkBlue);
                 couponBorder.SetValue(SfBorder.CornerRadiusProperty, new Thickness(5));
                 couponBorder.SetValue(SfBorder.BorderThicknessProperty, new Thickness(2));
                 couponBorder.VerticalOptions = LayoutOptions.Start;

@@ -20,8 +20,6 @@ namespace alroNex.Views
             /// </summary>
             internal object LoadDataTemplate()
             {
-                Color darkBlue = Color.FromHex("#255086");
-                Color red = Color.FromHex("#E01936");
 
                 // Store logo and "DISCOUNT COUPON" banner
                 var logo = new Image
@@ -74,7 +72,7 @@ namespace alroNex.Views
                 {
                     HeightRequest = 40,
                     Margin = new Thickness(10, 0, 10, 0),
-                    BackgroundColor = red,
+                    BackgroundColor = Red,
                     Padding = new Thickness(0)
                 };
                 banner.Children.Add(bannerText);
@@ -85,7 +83,7 @@ namespace alroNex.Views
                     FontSize = 16,
                     FontAttributes = FontAttributes.Bold,
                     MaxLines = 3,
-                    TextColor = darkBlue,
+                    TextColor = DarkBlue,
                     FontFamily = "RobotoB"
                 };
                 // MaxLines 3 caps long titles so the card height stays bounded in the Auto row.
@@ -114,7 +112,7 @@ namespace alroNex.Views
                 {
                     HorizontalOptions = LayoutOptions.Start,
                     MaxLines = 2,
-                    TextColor = red,
+                    TextColor = Red,
                     FontSize = 18,
                     FontAttributes = FontAttributes.Bold
                 };
@@ -203,7 +201,7 @@ namespace alroNex.Views
                 var imageBorder = new SfBorder
                 {
                     Margin = new Thickness(0, 0, 0, 0),
-                    BorderColor = darkBlue,
+                    BorderColor = DarkBlue,
                     BorderThickness = new Thickness(1),
                     Content = itemImg
                 };
@@ -217,7 +215,7 @@ namespace alroNex.Views
                     EndPoint = new Point(1, 0)
                 };
                 clipGradient.GradientStops.Add(new GradientStop { Color = Color.FromHex("#58DAFF"), Offset = 0f });
-                clipGradient.GradientStops.Add(new GradientStop { Color = darkBlue, Offset = 1f });
+                clipGradient.GradientStops.Add(new GradientStop { Color = DarkBlue, Offset = 1f });
 
                 var clipLabel = new Label
                 {
@@ -240,7 +238,7 @@ namespace alroNex.Views
                     CornerRadius = new Thickness(5),
                     BorderThickness = new Thickness(3),
                     Margin = new Thickness(10, 0, 5, 0),
-                    BorderColor = darkBlue,
+                    BorderColor = DarkBlue,
                     Content = clipStack
                 };
                 Grid.SetRow(clipBorder, 1);
@@ -318,7 +316,7 @@ namespace alroNex.Views
                 // them at opposite edges, so long expiry text can overlap the left label.
                 var footerGrid = new Grid
                 {
-                    BackgroundColor = darkBlue,
+                    BackgroundColor = DarkBlue,
                     HorizontalOptions = LayoutOptions.FillAndExpand,
                     VerticalOptions = LayoutOptions.FillAndExpand
                 };
@@ -344,7 +342,7 @@ namespace alroNex.Views
                 var card = new SfBorder
                 {
                     BackgroundColor = Color.White,
-                    BorderColor = darkBlue,
+                    BorderColor = DarkBlue,
                     CornerRadius = new Thickness(5),
                     BorderThickness = new Thickness(2),
                     VerticalOptions = LayoutOptions.Start,

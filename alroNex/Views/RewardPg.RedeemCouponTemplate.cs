@@ -13,8 +13,6 @@ namespace alroNex.Views {
 			/// returns object so it can serve as a data template factory.
 			/// </summary>
 			internal object LoadDataTemplate() {
-				var blue = Color.FromRgb(37, 80, 134);
-				var red = Color.FromRgb(224, 25, 54);
 
 				var card = new SfBorder();
 				var itemImage = new Image();
@@ -30,7 +28,7 @@ namespace alroNex.Views {
 					itemImage.StyleId = "ItemImg";
 
 				card.SetValue(SfBorder.BackgroundColorProperty, Color.White);
-				card.SetValue(SfBorder.BorderColorProperty, blue);
+				card.SetValue(SfBorder.BorderColorProperty, DarkBlue);
 				// SfBorder takes its corner radius as a Thickness, so 5 applies to all four
 				// corners.
 				card.SetValue(SfBorder.CornerRadiusProperty, new Thickness(5));
@@ -83,7 +81,7 @@ namespace alroNex.Views {
 				var badgeStack = new StackLayout {
 					HeightRequest = 40d,
 					Margin = new Thickness(10, 0, 10, 0),
-					BackgroundColor = red,
+					BackgroundColor = Red,
 					Padding = new Thickness(0)
 				};
 				var badgeTextStack = new StackLayout {
@@ -140,7 +138,7 @@ namespace alroNex.Views {
 					FontSize = 16,
 					FontAttributes = FontAttributes.Bold,
 					MaxLines = 3,
-					TextColor = blue,
+					TextColor = DarkBlue,
 					FontFamily = "RobotoB"
 				};
 				titleLabel.SetBinding(Label.TextProperty, "Title");
@@ -164,7 +162,7 @@ namespace alroNex.Views {
 				var priceLabel = new Label {
 					HorizontalOptions = LayoutOptions.Start,
 					MaxLines = 2,
-					TextColor = red,
+					TextColor = Red,
 					FontSize = 18,
 					FontAttributes = FontAttributes.Bold
 				};
@@ -206,7 +204,7 @@ namespace alroNex.Views {
 					VerticalOptions = LayoutOptions.CenterAndExpand
 				};
 				Grid.SetRow(imageBorder, 0);
-				imageBorder.SetValue(SfBorder.BorderColorProperty, blue);
+				imageBorder.SetValue(SfBorder.BorderColorProperty, DarkBlue);
 				imageBorder.SetValue(SfBorder.BorderThicknessProperty, new Thickness(1));
 
 				itemImage.Aspect = Aspect.AspectFit;
@@ -234,7 +232,7 @@ namespace alroNex.Views {
 				Grid.SetRow(redeemBorder, 1);
 				redeemBorder.SetValue(SfBorder.CornerRadiusProperty, new Thickness(5));
 				redeemBorder.SetValue(SfBorder.BorderThicknessProperty, new Thickness(3));
-				redeemBorder.SetValue(SfBorder.BorderColorProperty, blue);
+				redeemBorder.SetValue(SfBorder.BorderColorProperty, DarkBlue);
 
 				// A start of (0,0) and an end of (1,0) run the gradient left to right, from light
 				// blue to the border blue.
@@ -243,7 +241,7 @@ namespace alroNex.Views {
 					EndPoint = new Point(1, 0)
 				};
 				redeemGradient.GradientStops.Add(new GradientStop { Color = Color.FromRgb(88, 218, 255), Offset = 0f });
-				redeemGradient.GradientStops.Add(new GradientStop { Color = blue, Offset = 1f });
+				redeemGradient.GradientStops.Add(new GradientStop { Color = DarkBlue, Offset = 1f });
 
 				var redeemStack = new StackLayout {
 					Background = redeemGradient
@@ -265,7 +263,7 @@ namespace alroNex.Views {
 
 				// Fill options let the blue footer cover the whole fixed-height row.
 				var footerGrid = new Grid {
-					BackgroundColor = blue,
+					BackgroundColor = DarkBlue,
 					HorizontalOptions = LayoutOptions.FillAndExpand,
 					VerticalOptions = LayoutOptions.FillAndExpand
 				};
